@@ -1,0 +1,4 @@
+public partial class Hostel_feedefaulterslist {
+    protected global::System.Web.UI.WebControls.DropDownList ddlHostel;
+    protected global::ASP.wuccoursebranch_ascx WUCCourseBranch1;
+}

@@ -1,0 +1,4 @@
+public partial class Hostel_DeregisteredStudents : System.Web.UI.Page
+{
+
+}

@@ -1,0 +1,3 @@
+public partial class Hostel_hostelouting {
+    protected global::ASP.coursebranchsemester_ascx CourseBranchSemester1;
+}
