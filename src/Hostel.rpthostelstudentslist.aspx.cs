@@ -12,7 +12,7 @@ using System.Text;
 using Ajax;
 using NsCAPDAL;
 
-public class Hostel_studentslist : System.Web.UI.Page, IRequiresSessionState
+public partial class Hostel_studentslist : System.Web.UI.Page, IRequiresSessionState
 {
     CAPStoresDAL objStores;
     protected DropDownList ddlHostel;

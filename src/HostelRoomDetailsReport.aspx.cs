@@ -10,7 +10,6 @@ using Ajax;
 using System.Text;
 using NsCAPDAL;
 using System.Data.SqlClient;
-using NsCAPGeneral;
 public partial class Hostel_HostelReports : System.Web.UI.Page
 {
     private CAPStoresDAL objDal;

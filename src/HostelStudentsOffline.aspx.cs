@@ -9,7 +9,7 @@ using System.Data;
 using System.Data.SqlClient;
 using NsCAPDAL;
 
-public class Hostel_hostelstudentsoffline : System.Web.UI.Page
+public partial class Hostel_hostelstudentsoffline : System.Web.UI.Page
 {
     protected Label lblError;
     protected FileUpload fileHostelData;

@@ -100,7 +100,7 @@ public partial class Hostel_AdjustRoomAllotment : System.Web.UI.Page,IRequiresSe
         {
             int StudSeats = 0, MaleSeats = 0;            
 
-            DataSet result1 = objStores.GetHostelStudents(RoomNo, ref StudSeats, ref MaleSeats,hostelId);            
+            DataSet result1 = objStores.GetHostelStudents(RoomNo, out StudSeats, out MaleSeats,hostelId);            
 
             if (result1 != null)
             {

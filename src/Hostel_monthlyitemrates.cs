@@ -11,11 +11,9 @@ using System.Data;
 using System.Text;
 
 
-public class Hostel_monthlyitemrates : System.Web.UI.Page
+public partial class Hostel_monthlyitemrates : System.Web.UI.Page
 {
     private CAPStoresDAL objStores;
-    protected Label lblError;
-    protected DropDownList ddlCategory;
 
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 using NsCAPDAL;
 using System.Text;
 
-public class Hostel_rpthosteloutings : System.Web.UI.Page
+public partial class Hostel_rpthosteloutings : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

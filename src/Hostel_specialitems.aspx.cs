@@ -7,7 +7,4 @@ using System.Web.UI.WebControls.WebParts;
 
 public partial class Hostel_specialitems : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-    }
 }

@@ -17,14 +17,6 @@ public partial class Hostel_NewHostel : System.Web.UI.Page
      /// </summary>
      CAPStoresDAL stoDal  = new CAPStoresDAL();
 
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        Utility.RegisterTypeForAjax(typeof(Hostel_NewHostel));
-       
-
-
-        HtmlGenericControl body = (HtmlGenericControl)this.Master.FindControl("MasterBody");
-    }
 
 
 

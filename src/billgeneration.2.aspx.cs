@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using NsCAPDAL;
 using Ajax;
-using Telerik.Web.UI;
 
 public partial class Hostel_billgeneration : System.Web.UI.Page
 {
@@ -38,6 +37,11 @@ public partial class Hostel_billgeneration : System.Web.UI.Page
             // Month values are two-digit ("01" to "12"), which matches the "MM" format used above.
             ddlMonth.SelectedValue = month;            
             ddlYear.SelectedValue = year;
+
+            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
+            body.Attributes.Add("onload", "BillGenerateOnLoad()");
+
+            hdnMonth.Value = (General.ConvertUTCTimeToIndianTime().Month).ToString() + "/" + (General.ConvertUTCTimeToIndianTime().Year).ToString();
         }
     }
 

@@ -12,7 +12,7 @@ using Newtonsoft.Json.Converters;
 using System.Web.Services;
 using System.Text;
 
-public class deregistration : System.Web.UI.Page
+public partial class deregistration : System.Web.UI.Page
 {
     private CAPStoresDAL objStores;
     protected void Page_Load(object sender, EventArgs e)
@@ -49,7 +49,7 @@ public class deregistration : System.Web.UI.Page
         StringBuilder sb = new StringBuilder();
         objStores = new CAPStoresDAL();
         string errorMessage = "";
-        DataSet dsDetails = objStores.GetHostelFeePayments(rollNo, ref errorMessage);
+        DataSet dsDetails = objStores.GetHostelFeePayments(rollNo, out errorMessage);
         if (errorMessage == "")
         {
             DataTable dtStudentDetails = dsDetails.Tables[0];

@@ -9,7 +9,4 @@ using System.Web.SessionState;
 
 public partial class Hostel_studentslist : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-    }
 }

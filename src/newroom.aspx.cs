@@ -4,7 +4,6 @@ using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using NsCAPBOL;
 using Ajax;
 using System.Data;
 using NsCAPDAL;

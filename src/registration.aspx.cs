@@ -10,7 +10,6 @@ using System.Text;
 
 using Ajax;
 using NsCAPDAL;
-using NsCAPGeneral;
 
 public partial class registration : System.Web.UI.Page
 {

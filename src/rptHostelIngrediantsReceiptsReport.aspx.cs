@@ -9,9 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using NsCAPDAL;
 using Ajax;
-using Telerik.Web.UI;
 using System.Text;
-using Microsoft.Reporting.WebForms;
 
 public partial class rpthostelingrediantsreceiptsreport : System.Web.UI.Page
 {

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using Ajax;
 using System.Text;
 using NsCAPDAL;
-using NsCAPGeneral;
 
 public partial class Hostel_rpthostelstock : System.Web.UI.Page
 {

@@ -25,7 +25,6 @@ namespace ASP {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/Hostel/rpthostelersattendance.aspx";
             if ((global::ASP.hostel_rpthostelersattendance_aspx.@__initialized == false)) {
-                global::ASP.hostel_rpthostelersattendance_aspx.@__stringResource = this.ReadStringResource();
                 dependencies = new string[4];
                 dependencies[0] = "~/Hostel/rpthostelersattendance.aspx";
                 dependencies[1] = "~/CAPMaster.master";

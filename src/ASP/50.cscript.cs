@@ -25,7 +25,6 @@ namespace ASP {
             string[] dependencies;
             this.AppRelativeVirtualPath = "~/Hostel/rpthostelingrediantsreceiptsreport.aspx";
             if ((global::ASP.hostel_rpthostelingrediantsreceiptsreport_aspx.@__initialized == false)) {
-                global::ASP.hostel_rpthostelingrediantsreceiptsreport_aspx.@__stringResource = this.ReadStringResource();
                 dependencies = new string[4];
                 dependencies[0] = "~/Hostel/rpthostelingrediantsreceiptsreport.aspx";
                 dependencies[1] = "~/CAPMaster.master";

@@ -25,7 +25,6 @@ namespace ASP {
         public hostel_rpthostelingrediantsissueddetails_aspx() {
             this.AppRelativeVirtualPath = "~/Hostel/rpthostelingrediantsissueddetails.aspx";
             if ((global::ASP.hostel_rpthostelingrediantsissueddetails_aspx.@__initialized == false)) {
-                global::ASP.hostel_rpthostelingrediantsissueddetails_aspx.@__stringResource = this.ReadStringResource();
                 string[] dependencies;
                 dependencies = new string[4];
                 dependencies[0] = "~/Hostel/rpthostelingrediantsissueddetails.aspx";

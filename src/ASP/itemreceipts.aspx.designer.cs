@@ -1,9 +1,7 @@
 #pragma warning disable 1591
 
-namespace ASP {
-    
-    
-    public partial class hostel_itemreceipts_aspx {
+
+    public partial class Hostel_itemreceipts {
         
         /// <summary>
         /// lblError control.
@@ -32,5 +30,4 @@ namespace ASP {
         /// </remarks>
         protected global::System.Web.UI.WebControls.DropDownList ddlCategory;
     }
-}
 #pragma warning restore 1591

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="rpthostelstock.aspx.cs" Inherits="Hostel_rpthostelstock" Title="" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="rpthostelstock.aspx.cs" Inherits="Hostel_rpthostelstock" Title="" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
 <link href="../CAPStyles.css" rel="stylesheet" type="text/css" />

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="HostelRoomDetailsReport.aspx.cs" Inherits="Hostel_HostelReports" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="HostelRoomDetailsReport.aspx.cs" Inherits="Hostel_HostelReports" %>
 
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="NewHostel.aspx.cs"
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="NewHostel.aspx.cs"
     Inherits="Hostel_NewHostel" %>
 
 <asp:Content ID="MstContHostelSupplier" ContentPlaceHolderID="CapPlaceHolder" runat="Server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="hostelstudentsoffline.aspx.cs" Inherits="Hostel_hostelstudentsoffline" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="hostelstudentsoffline.aspx.cs" Inherits="Hostel_hostelstudentsoffline" Title="Untitled Page" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <table width="100%" class="gvStyle">
 <tr><td align="left" class="MainHead" colspan="2">Hostel Students Offline</td></tr>

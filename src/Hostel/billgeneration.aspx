@@ -1,4 +1,4 @@
-<%@ Page Title="Bill Generation" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="billgeneration.aspx.cs" Inherits="Hostel_billgeneration" %>
+<%@ Page Title="Bill Generation" Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="billgeneration.aspx.cs" Inherits="Hostel_billgeneration" %>
 
 <asp:Content ContentPlaceHolderID="CapPlaceHolder" runat="server">
 <script language="javascript" type="text/javascript">

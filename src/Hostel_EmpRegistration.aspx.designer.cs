@@ -1,0 +1,3 @@
+public partial class Hostel_EmpRegistration {
+    protected global::System.Web.UI.WebControls.HiddenField hdnType;
+}

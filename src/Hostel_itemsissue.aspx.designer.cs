@@ -1,0 +1,3 @@
+public partial class Hostel_itemsissue {
+    protected global::System.Web.UI.WebControls.DropDownList ddlCategory;
+}

@@ -1,0 +1,4 @@
+public partial class registration {
+    protected global::System.Web.UI.WebControls.DropDownList ddlHostel;
+    protected global::System.Web.UI.WebControls.HiddenField hdnCaution;
+}

@@ -1,0 +1,3 @@
+public partial class rpthostelingrediantsissueddetails {
+    protected global::System.Web.UI.WebControls.DropDownList ddlcategory;
+}

@@ -1,0 +1,3 @@
+public partial class rpthostelingrediantsreceiptsreport {
+    protected global::System.Web.UI.WebControls.DropDownList ddlsupplier;
+}
