@@ -99,5 +99,31 @@ CREATE TABLE hostelempsubscriptions (
 -- == Fees and bills (issue 4) ==
 
 -- == Stores (issue 5) ==
+CREATE TABLE hostelitemcategories (
+    categoryid serial PRIMARY KEY,
+    categoryname varchar(50) NOT NULL UNIQUE
+);
+-- The units an item is counted in; a fixed list.
+CREATE TABLE itemunits (unitid serial PRIMARY KEY, unitname varchar(20) NOT NULL UNIQUE);
+INSERT INTO itemunits (unitname) VALUES ('Kg'), ('Ltr'), ('Nos'), ('Pkt'), ('Dozen');
+-- General items (ingredients) by category, and the special menu items: veg 'V', non-veg 'N'.
+CREATE TABLE hostelgeneralitems (
+    itemid serial PRIMARY KEY,
+    itemname varchar(50) NOT NULL,
+    categoryid int NOT NULL REFERENCES hostelitemcategories,
+    itemrate numeric(10,2) NOT NULL DEFAULT 0,
+    itemunits varchar(20) NOT NULL,
+    openingstock numeric(12,2) NOT NULL DEFAULT 0,
+    reorderlevel int NOT NULL DEFAULT 0
+);
+CREATE TABLE hostelspecialitems (
+    itemid serial PRIMARY KEY,
+    itemname varchar(50) NOT NULL,
+    itemtype char(1) NOT NULL CHECK (itemtype IN ('V', 'N')),
+    itemcost numeric(10,2) NOT NULL DEFAULT 0,
+    itemunits varchar(20) NOT NULL,
+    openingstock numeric(12,2) NOT NULL DEFAULT 0,
+    reorderlevel int NOT NULL DEFAULT 0
+);
 
 -- == Outings and attendance (issue 6) ==

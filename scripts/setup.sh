@@ -16,7 +16,7 @@ if [ -n "$need" ]; then
     PGBIN=$(ls -d /usr/lib/postgresql/*/bin | sort -V | tail -n 1)
 fi
 
-build() { (cd "$ROOT" && dotnet build "$1" -nologo -v q); }
+build() { (cd "$ROOT" && flock /tmp/hostel-build.lock dotnet build "$1" -nologo -v q); }
 
 pg_start() {
     if [ ! -s "$PGDATA/PG_VERSION" ]; then
