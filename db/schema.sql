@@ -94,6 +94,14 @@ CREATE TABLE hostelempsubscriptions (
     FOREIGN KEY (hostelid, roomno) REFERENCES hostelrooms ON UPDATE CASCADE
 );
 
+-- Money a student paid the hostel: at registration, and fee payments. Receipt numbers are the ids.
+CREATE TABLE hostelfeepayments (
+    receiptno serial PRIMARY KEY,
+    studentid int NOT NULL REFERENCES students,
+    paymentdate date NOT NULL,
+    amount numeric(10,2) NOT NULL
+);
+
 -- == Students and staff (issue 3) ==
 
 -- == Fees and bills (issue 4) ==

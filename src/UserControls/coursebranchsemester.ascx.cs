@@ -1,7 +1,11 @@
 namespace ASP
 {
-    /// <summary>The course, branch and semester picker (~/UserControls/coursebranchsemester.ascx).</summary>
-    public partial class coursebranchsemester_ascx : System.Web.UI.UserControl
+    /// <summary>
+    /// The course, branch, semester and section picker (~/UserControls/coursebranchsemester.ascx):
+    /// the course and branch picker with ddlSemester and ddlSection after it.
+    /// </summary>
+    public partial class coursebranchsemester_ascx : wuccoursebranch_ascx
     {
+        protected override bool WithSemester { get { return true; } }
     }
 }
