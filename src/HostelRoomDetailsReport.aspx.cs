@@ -45,6 +45,19 @@ public partial class Hostel_HostelReports : System.Web.UI.Page
         return sb.ToString();
     }
 
+    /// <summary>The room type picker: "Both" and each room type by name.</summary>
+    [AjaxMethod()]
+    public string getDropDownData()
+    {
+        StringBuilder sb = new StringBuilder("<select id='ddlRoomType'><option value='Both'>Both</option>");
+        foreach (DataRow dr in new CAPStoresDAL().GetHostelRoomTypes().Rows)
+        {
+            sb.Append("<option value='" + HttpUtility.HtmlAttributeEncode(dr["RoomType"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["RoomType"].ToString()) + "</option>");
+        }
+        sb.Append("</select>");
+        return sb.ToString();
+    }
+
     [AjaxMethod()]
     public string getResults(int HostelId, string HostelName, string roomType, bool AllowPrint)
     {

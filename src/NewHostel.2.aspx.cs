@@ -56,8 +56,8 @@ public partial class Hostel_NewHostel : System.Web.UI.Page
            foreach (DataRow row in supTab.Rows)
            {
 
-               sb.Append("<td align='center' style='width:35px'>" + row["supplierid"].ToString() + "</td>");
                sb.Append("<tr>");
+               sb.Append("<td align='center' style='width:35px'>" + row["supplierid"].ToString() + "</td>");
                sb.Append("<td>" + n + "</td>");
                sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(row["SupplierName"].ToString()) + "</td>");
                sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(row["Address"].ToString()) + "</td>");

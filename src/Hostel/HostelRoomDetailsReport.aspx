@@ -9,6 +9,7 @@ var $j = jQuery.noConflict();
 function _onBodyLoad()
 {
  getResults();
+ Hostel_HostelReports.getDropDownData(onresults);
 }
 function ShowReport()
 {
@@ -16,7 +17,7 @@ function ShowReport()
       if(resobj != null)
       resobj.innerHTML = "";
       
-    Hostel_HostelReports.getDropDownData(onresults);
+    getResults();
 }
 function onresults(response)
 {
@@ -40,8 +41,6 @@ function getResults()
     var _HostelId = _Hostel.options[_Hostel.selectedIndex].value;
     var _HostelName = _Hostel.options[_Hostel.selectedIndex].text;
     
-
-    _RoomType.selectedIndex = 0;
     
     Hostel_HostelReports.getResults(_HostelId,_HostelName,_RoomType.value,false,onResultsComplete);
 }
@@ -62,7 +61,8 @@ function getHostels()
 }
 function onHostelsResultsComplete(response)
 {
- var resobj = document.getElementById("divresults");
+ document.getElementById("divresults").innerHTML = "";
+ var resobj = document.getElementById("divHostel");
  if(resobj != null)
  {
     resobj.innerHTML = response.value;
@@ -76,6 +76,10 @@ function onHostelsResultsComplete(response)
       <td colspan="6" align="left" nowrap="nowrap" valign="top">
       &nbsp;Filters
       </td>
+    </tr>
+    <tr>
+      <td align="left" nowrap="nowrap"><b>Hostel: </b></td>
+      <td align="left"><div id="divHostel"></div></td>
     </tr>
     <tr>
       

@@ -4,6 +4,46 @@
 <asp:Content ID="MstContHostelSupplier" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
     <script language="javascript" type="text/javascript">
         var ctldet, ctlSuppId, ctlName, ctlContactPerson, ctlContactNo, ctldet, ctlSuppliers, ctl;
+        function IntlzControls() {
+            Hostel_NewHostel.getAllHostels(true, true, getAllHostelsComplete);
+            SupplierOnLoad();
+        }
+        function getAllHostelsComplete(Response) {
+            document.getElementById('divHostels').innerHTML = Response.value;
+        }
+        function OnSaveHostelClk() {
+            if (document.getElementById('txtHostelName').value == "") { alert("Enter Hostel Name"); return; }
+            Hostel_NewHostel.insertUpdtHostel(document.getElementById('hdnHostelId').value, document.getElementById('txtHostelName').value,
+                document.getElementById('ddlHostelType').value, hostelSaved);
+        }
+        function hostelSaved(Response) {
+            alert(Response.value);
+            ResetHostel();
+            Hostel_NewHostel.getAllHostels(true, true, getAllHostelsComplete);
+        }
+        function ResetHostel() {
+            document.getElementById('hdnHostelId').value = "0";
+            document.getElementById('txtHostelName').value = "";
+            document.getElementById('btnSaveHostel').value = "Save";
+        }
+        function EditHostel(ctl) {
+            var cells = ctl.parentNode.parentNode.cells;
+            document.getElementById('hdnHostelId').value = cells[0].innerHTML;
+            document.getElementById('txtHostelName').value = cells[1].textContent;
+            document.getElementById('ddlHostelType').value = cells[2].textContent;
+            document.getElementById('btnSaveHostel').value = "Update";
+        }
+        function DeleteHostel(ctl) {
+            if (!confirm("Do you want to delete the Hostel?")) return;
+            Hostel_NewHostel.delHostel(ctl.parentNode.parentNode.cells[0].innerHTML, hostelSaved);
+        }
+        function OnRoomValuesClk() {
+            Hostel_NewHostel.getRoomValues(document.getElementById('txtRoomNo').value, function (Response) {
+                var v = Response.value.split("~");
+                document.getElementById('divRoomValues').innerHTML = v.length < 7 ? Response.value :
+                    "Reading Tables: " + v[0] + ", Bed Cots: " + v[1] + ", Fans: " + v[2] + ", Chairs: " + v[3] + ", Lights: " + v[4] + ", Internet: " + v[5] + ", Others: " + v[6];
+            });
+        }
         function SupplierOnLoad() {
             ctlSuppId = document.getElementById('<%=hdnSupplierId.ClientID %>');
             ctlName = document.getElementById('<%=txtName.ClientID %>');
@@ -11,7 +51,7 @@
             ctlContactNo = document.getElementById('<%=txtContactNo.ClientID %>');
             ctlSuppliers = document.getElementById('divSuppliers');
             ctldet = document.getElementById('divDetails');
-            AjaxGeneral.getSuppliers(getSuppliersComplete);
+            Hostel_NewHostel.getSuppliers(getSuppliersComplete);
             window.scroll(0, 0);
             document.getElementById("maindiv").style.filter = "progid:DXImageTransform.Microsoft.Blur(PixelRadius='5',MakeShadow='false')";
             document.getElementById("maindiv").style.MozOpacity = "0.5";
@@ -25,7 +65,7 @@
 
             var suppaddress = document.getElementById("<%=txtAddress.ClientID %>");
 
-            AjaxGeneral.saveSupplier(document.getElementById("<%=hdnSupplierId.ClientID %>").value, document.getElementById("<%=txtName.ClientID %>").value, suppaddress.value, document.getElementById("<%=txtContactNo.ClientID %>").value, document.getElementById("<%=txtContactPerson.ClientID %>").value, saveSuppComplete);
+            Hostel_NewHostel.saveSupplier(document.getElementById("<%=hdnSupplierId.ClientID %>").value, document.getElementById("<%=txtName.ClientID %>").value, suppaddress.value, document.getElementById("<%=txtContactNo.ClientID %>").value, document.getElementById("<%=txtContactPerson.ClientID %>").value, saveSuppComplete);
             document.getElementById("ctl00_professionalBackGround").style.display = 'none';
             document.getElementById("OuterData").style.display = 'block';
             document.getElementById("<%=divdecOuterData.ClientID %>").setAttribute("class", "");
@@ -36,7 +76,7 @@
             alert(result);
             Reset();
             ClosePopupDiv();
-            AjaxGeneral.getSuppliers(getSuppliersComplete);
+            Hostel_NewHostel.getSuppliers(getSuppliersComplete);
         }
 
         function getSuppliersComplete(Response) {
@@ -76,16 +116,29 @@
 
         function OnDelSuppClk(supcode) {
             if (!confirm("Do you want to delete the Supplier?")) return;
-            AjaxGeneral.delSupplier(supcode,delSuppComplete);
+            Hostel_NewHostel.delSupplier(supcode,delSuppComplete);
         }
         function delSuppComplete(Response)
         {
              var result = Response.value;
             alert(result);
             Reset();
-             AjaxGeneral.getSuppliers(getSuppliersComplete);
+             Hostel_NewHostel.getSuppliers(getSuppliersComplete);
         }
     </script>
+    <fieldset class="legend">
+        <legend><b>Hostels</b></legend>
+        <div id="divHostels"></div>
+        <input type="hidden" id="hdnHostelId" value="0" />
+        Hostel Name <input type="text" id="txtHostelName" maxlength="50" />
+        Type <select id="ddlHostelType"><option>Boys</option><option>Girls</option><option>Staff</option></select>
+        <input type="button" id="btnSaveHostel" value="Save" class="buttonStyle" onclick="OnSaveHostelClk()" />
+        <input type="button" value="Clear" class="buttonStyle" onclick="ResetHostel()" />
+        <br />Room No <input type="text" id="txtRoomNo" maxlength="10" />
+        <input type="button" value="Room Details" class="buttonStyle" onclick="OnRoomValuesClk()" />
+        <div id="divRoomValues"></div>
+    </fieldset>
+    <div id="divdecOuterData" runat="server"></div>
     <fieldset class="legend">
         <asp:HiddenField ID="hdnSupplierId" runat="server" Value="0" />
         <legend><b>Hostel Suppliers</b></legend>
