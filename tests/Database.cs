@@ -43,16 +43,22 @@ public class DatabaseFixture : IDisposable
 [CollectionDefinition("db")]
 public class DatabaseCollection : ICollectionFixture<DatabaseFixture> { }
 
-/// <summary>An HttpContext with a session holding the given pairs, as the sign-in leaves it.</summary>
+/// <summary>
+/// An HttpContext with a session holding the given pairs, as the sign-in leaves it. A page object
+/// keeps the context it first sees: make a new one after this.
+/// </summary>
 public static class Web
 {
     public static HttpContext Context(params object[] sessionPairs)
     {
+        AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        AppDomain.CurrentDomain.SetData(".appPath", AppDomain.CurrentDomain.BaseDirectory);
         HttpContext context = new HttpContext(new HttpRequest("page.aspx", "http://127.0.0.1/Hostel/page.aspx", ""), new HttpResponse(new StringWriter()));
-        HttpSessionStateContainer session = new HttpSessionStateContainer("test", new SessionStateItemCollection(),
-            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+        SessionStateItemCollection items = new SessionStateItemCollection();
         for (int i = 0; i + 1 < sessionPairs.Length; i += 2)
-            session[(string)sessionPairs[i]] = sessionPairs[i + 1];
+            items[(string)sessionPairs[i]] = sessionPairs[i + 1];
+        HttpSessionStateContainer session = new HttpSessionStateContainer("test", items,
+            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
         SessionStateUtility.AddHttpSessionStateToContext(context, session);
         HttpContext.Current = context;
         return context;
