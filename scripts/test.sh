@@ -9,6 +9,7 @@ trap '[ -n "$started" ] && pg_stop' EXIT
 build tests/Tests.csproj
 export HOSTEL_TEST_PG="Host=127.0.0.1;Port=$PGPORT;Username=postgres"
 export HOSTEL_DB_DIR="$ROOT/db"
+set +e
 mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
     "$ROOT/tests/bin/Tests.dll" -noshadow -parallel none "$@" | tee /tmp/hostel-tests.$$.log
 rc=${PIPESTATUS[0]}
