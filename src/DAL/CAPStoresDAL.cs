@@ -174,6 +174,8 @@ namespace NsCAPDAL
 
         public string DeleteHostelSupplier(int supplierId)
         {
+            if (Convert.ToInt32(DataAccess.Scalar("SELECT COUNT(*) FROM hostelitemreceipts WHERE supplierid = @p0", supplierId)) > 0)
+                return "The supplier has receipts; it can't be deleted";
             DataAccess.Execute("DELETE FROM hostelsuppliers WHERE supplierid = @p0", supplierId);
             return "Supplier deleted successfully";
         }
