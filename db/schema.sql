@@ -103,8 +103,32 @@ CREATE TABLE hostelfeepayments (
 );
 
 -- == Students and staff (issue 3) ==
+-- Contacts of students and staff that the hostel lists show (kept by the college's records).
+ALTER TABLE students ADD COLUMN IF NOT EXISTS fathermobilenumber varchar(20), ADD COLUMN IF NOT EXISTS mothermobilenumber varchar(20),
+    ADD COLUMN IF NOT EXISTS fatherlandlinenumber varchar(20), ADD COLUMN IF NOT EXISTS bloodgroup varchar(5);
+ALTER TABLE employees ADD COLUMN IF NOT EXISTS mobilenumber varchar(20), ADD COLUMN IF NOT EXISTS address varchar(200);
+-- A stay ends with isactive false and its date, remarks (and for students the amount returned).
+ALTER TABLE hostelregistrations ADD COLUMN deregdate date, ADD COLUMN returnamount numeric(10,2), ADD COLUMN remarks varchar(200);
+ALTER TABLE hostelempsubscriptions ADD COLUMN unsubscribedate date, ADD COLUMN remarks varchar(200);
 
 -- == Fees and bills (issue 4) ==
+-- A fee payment is for a stay and a month (billmonth, its first day) and may hold part of the
+-- caution deposit (cautionamount, within amount); registration's own payment has no billmonth.
+ALTER TABLE hostelfeepayments ADD COLUMN IF NOT EXISTS registrationid int REFERENCES hostelregistrations,
+    ADD COLUMN billmonth date, ADD COLUMN cautionamount int NOT NULL DEFAULT 0;
+-- A stay's bill for a month: the monthly hostel charge and the month's other charges.
+CREATE TABLE hostelbills (
+    billid serial PRIMARY KEY,
+    registrationid int NOT NULL REFERENCES hostelregistrations,
+    billmonth date NOT NULL,
+    hostelcharges int NOT NULL,
+    electricity int NOT NULL DEFAULT 0,
+    water int NOT NULL DEFAULT 0,
+    miscellaneous int NOT NULL DEFAULT 0,
+    amount int NOT NULL,
+    generatedon date NOT NULL DEFAULT current_date,
+    UNIQUE (registrationid, billmonth)
+);
 
 -- == Stores (issue 5) ==
 CREATE TABLE hostelitemcategories (
@@ -134,4 +158,54 @@ CREATE TABLE hostelspecialitems (
     reorderlevel int NOT NULL DEFAULT 0
 );
 
+-- Items received from a supplier against a bill (cleareddate: the day the bill was cleared), and
+-- items issued to the mess; each of one item type: general 'G', special 'V' or 'N'.
+CREATE TABLE hostelitemreceipts (
+    receiptid serial PRIMARY KEY,
+    receiptdate date NOT NULL,
+    supplierid int NOT NULL REFERENCES hostelsuppliers,
+    billnumber varchar(30) NOT NULL,
+    itemtype char(1) NOT NULL,
+    cleareddate date
+);
+CREATE TABLE hostelreceiptitems (
+    receiptid int NOT NULL REFERENCES hostelitemreceipts ON DELETE CASCADE,
+    itemid int NOT NULL,
+    recqty numeric(12,2) NOT NULL,
+    unitrate numeric(10,2) NOT NULL,
+    PRIMARY KEY (receiptid, itemid)
+);
+CREATE TABLE hostelitemissues (
+    issueid serial PRIMARY KEY,
+    issuedate date NOT NULL,
+    itemtype char(1) NOT NULL
+);
+CREATE TABLE hostelissueitems (
+    issueid int NOT NULL REFERENCES hostelitemissues ON DELETE CASCADE,
+    itemid int NOT NULL,
+    issueqty numeric(12,2) NOT NULL,
+    unitrate numeric(10,2) NOT NULL,
+    PRIMARY KEY (issueid, itemid)
+);
+
 -- == Outings and attendance (issue 6) ==
+-- A hosteller's outing: permission 'P' Principal, 'H' HOD, 'A' AO; type 'L' local, 'H' home;
+-- returndate stays empty while the student is out.
+CREATE TABLE hosteloutings (
+    serialno serial PRIMARY KEY,
+    studentid int NOT NULL REFERENCES students,
+    outingdate timestamp NOT NULL,
+    permissiongiven char(1) NOT NULL,
+    remarks varchar(200),
+    expectedreturn timestamp NOT NULL,
+    returndate timestamp,
+    outingtype char(1) NOT NULL
+);
+-- Class attendance, owned by the college's academic module: a row a student a period held.
+CREATE TABLE classattendance (
+    studentid int NOT NULL REFERENCES students,
+    attendancedate date NOT NULL,
+    periodno int NOT NULL,
+    ispresent boolean NOT NULL,
+    PRIMARY KEY (studentid, attendancedate, periodno)
+);

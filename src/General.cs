@@ -69,6 +69,29 @@ public class General
         string fromDate, string toDate, bool showSubjects, bool showPeriods, string courseText, string subjectText, string facultyText,
         string periodText, bool showAbsentees, bool excludeOther, bool showSummary, int hostelId)
     {
-        throw new NotImplementedException("Outings and attendance: outings with gate passes, the outings report, hostellers' class attendance");
+        DataTable dt = DataAccess.Table(@"SELECT s.rollno, s.studentname, h.hostelname, g.roomno,
+                COUNT(a.periodno) AS held, COUNT(a.periodno) FILTER (WHERE a.ispresent) AS attended
+            FROM students s
+            LEFT JOIN hostelregistrations g ON g.studentid = s.studentid AND g.isactive
+            LEFT JOIN hostels h ON h.hostelid = g.hostelid
+            LEFT JOIN classattendance a ON a.studentid = s.studentid AND a.attendancedate BETWEEN @p4::date AND @p5::date
+            WHERE s.courseid = @p0 AND s.branchid = @p1 AND s.semesterid = @p2 AND s.sectionid = @p3
+                AND (NOT @p6 OR (g.studentid IS NOT NULL AND (@p7 = 0 OR g.hostelid = @p7)))
+            GROUP BY s.studentid, s.rollno, s.studentname, h.hostelname, g.roomno
+            ORDER BY s.rollno", (int)courseId, (int)branchId, (int)semesterId, (int)sectionId, DateConversion(fromDate), DateConversion(toDate), excludeOther, hostelId);
+        StringBuilder sb = new StringBuilder();
+        int slno = 1;
+        foreach (DataRow dr in dt.Rows)
+        {
+            int held = Convert.ToInt32(dr["held"]), attended = Convert.ToInt32(dr["attended"]);
+            sb.Append("<tr><td class='cellBorder'>" + slno++ + "</td>");
+            sb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["rollno"].ToString()) + "</td>");
+            sb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(dr["studentname"].ToString()) + "</td>");
+            sb.Append("<td class='cellBorder' align='left'>" + HttpUtility.HtmlEncode(courseText) + "</td>");
+            sb.Append("<td class='cellBorder' align='left'>" + (dr["roomno"] == DBNull.Value ? "&nbsp;" : HttpUtility.HtmlEncode(dr["hostelname"] + " / " + dr["roomno"])) + "</td>");
+            sb.Append("<td class='cellBorder' align='center'>" + attended + "/" + held + "</td>");
+            sb.Append("<td class='cellBorder' align='center'>" + (held > 0 ? Math.Round(attended * 100.0 / held, 2) : 0).ToString("0.00", CultureInfo.InvariantCulture) + "</td></tr>");
+        }
+        return sb.ToString();
     }
 }

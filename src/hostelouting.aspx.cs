@@ -41,7 +41,7 @@ public partial class Hostel_hostelouting : System.Web.UI.Page
                     s.Append("<td><b>Outing to</b></td>");
                     s.Append("</tr>");
                     s.Append("<tr name='tralldata' style='display:none'>");
-                    s.Append("<td><input type='text' class='datePicker' id='txtodate' onpropertychange='fillAllData(1)'/></td>");
+                    s.Append("<td><input type='text' class='datePicker' id='txtodate' onchange='fillAllData(1)'/></td>");
                     s.Append("<td>");
                     s.Append("<select id='ddlpermission' onchange='fillAllData(2)'>");
                     s.Append("<option value='P'>Principal</option>");
@@ -49,7 +49,7 @@ public partial class Hostel_hostelouting : System.Web.UI.Page
                     s.Append("</select>");
                     s.Append("</td>");
                     s.Append("<td><textarea rows='3' cols='30' id='txtreason' onchange='fillAllData(3)'></textarea></td>");
-                    s.Append("<td><input type='text' class='datePicker' id='txtrdate' onpropertychange='fillAllData(4)'/></td>");
+                    s.Append("<td><input type='text' class='datePicker' id='txtrdate' onchange='fillAllData(4)'/></td>");
                     s.Append("<td>");
                     s.Append("<select id='ddloutingto' onchange='fillAllData(5)'>");
                     s.Append("<option value='L'>Local</option>");

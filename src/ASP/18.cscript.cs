@@ -57,16 +57,21 @@ namespace ASP {
         }
         
         private void @__RenderContent1(System.Web.UI.HtmlTextWriter @__w, System.Web.UI.Control parameterContainer) {
-            @__w.Write("<script type=\"text/javascript\" >\r\nfunction getParams() {\r\n    return $(\"#");
+            @__w.Write("<script type=\"text/javascript\" >\r\nfunction getParams() {\r\n    return new Array($(\"#");
             @__w.Write(this.ddlhostle.ClientID);
             @__w.Write("\").val(), $(\"#txtfrom\").val(), $(\"#txtto\").val(), $(\"#");
             @__w.Write(this.ddlhostle.ClientID);
-            @__w.Write("\").find(\"option:selected\").text())\r\n}\r\n</script>\r\n\r\n<table width=\"60%\" cellspa" +
+            @__w.Write("\").find(\"option:selected\").text())\r\n}\r\nfunction onShowClick() {\r\n    var p = getParams();\r\n" +
+                    "    Hostel_rpthostelersattendance.ShowHostelersCourses(p[0], p[1], p[2], p[3], $(\"#chkexclude\").prop(\"checked\"), function (r) {" +
+                    " $(\"#divreport\").html(r.error || r.value); ResizeIFrame(); });\r\n}\r\n$(function () { setFromAndToDate(\"txtfrom\", \"txtto\"); });\r\n" +
+                    "</script>\r\n\r\n<table width=\"60%\" cellspa" +
                     "cing=\"0\" cellpadding=\"2\">\r\n    <tr>\r\n        <td align=\"right\">Select.School:</td" +
                     ">\r\n        <td>\r\n            ");
             parameterContainer.Controls[0].RenderControl(@__w);
-            @__w.Write("</td></tr>\r\n\r\n <tr><td></td><td><input type=\"button\" value=\"Show\" id=\"btnshow\" cl" +
-                    "ass=\"buttonStyle\" /></td></tr>\r\n</table>\r\n\r\n<div id=\"divreport\" align=\"center\"></div" +
+            @__w.Write("</td></tr>\r\n <tr><td align=\"right\">From:</td><td><input type=\"text\" id=\"txtfrom\" /> To: <input type=\"text\" id=\"txtto\" /></td></tr>\r\n" +
+                    " <tr><td></td><td><input type=\"checkbox\" id=\"chkexclude\" />Hostellers only</td></tr>\r\n" +
+                    " <tr><td></td><td><input type=\"button\" value=\"Show\" id=\"btnshow\" cl" +
+                    "ass=\"buttonStyle\" onclick=\"onShowClick()\" /></td></tr>\r\n</table>\r\n\r\n<div id=\"divreport\" align=\"center\"></div" +
                     ">\r\n");
         }
         
