@@ -24,6 +24,7 @@ public partial class Hostel_supplier : System.Web.UI.Page
 
 
         HtmlGenericControl body = (HtmlGenericControl)this.Master.FindControl("MasterBody");
+        body.Attributes.Add("onload", "SupplierOnLoad()");
     }
 
 
