@@ -29,6 +29,11 @@ public partial class Hostel_feedefaulterslist : System.Web.UI.Page
             ddlHostel.DataSource = dt;
             ddlHostel.DataBind();
             ddlHostel.Attributes.Add("onchange", "_fillRooms(this)");
+            ddlSemester.DataTextField = "SemesterName";
+            ddlSemester.DataValueField = "SemesterId";
+            ddlSemester.DataSource = DataAccess.Table("SELECT semesterid, semestername FROM semesters ORDER BY semesterid");
+            ddlSemester.DataBind();
+            ddlSemester.Items.Insert(0, new ListItem("-All-", "0"));
         }
     }
     [Ajax.AjaxMethod()]

@@ -4,9 +4,14 @@ using System.Data;
 /// <summary>The hostel's monthly balances.</summary>
 public class HostelDAL
 {
-    /// <summary>The years that hold hostel balances, as column TheYear.</summary>
+    /// <summary>
+    /// The years that hold hostel balances, as column TheYear, latest first: from the first stay's
+    /// (or last month's) year to this year.
+    /// </summary>
     public static DataTable getHostelBalanceYears()
     {
-        throw new NotImplementedException("Fees and bills: fee payment, monthly bill generation, application form, fee defaulters");
+        return NsCAPDAL.DataAccess.Table(@"SELECT generate_series(EXTRACT(YEAR FROM current_date)::int,
+                LEAST(EXTRACT(YEAR FROM MIN(joindate)), EXTRACT(YEAR FROM current_date - interval '1 month'))::int, -1) AS ""TheYear""
+            FROM hostelregistrations");
     }
 }

@@ -39,6 +39,7 @@ function OnBillgeneratecomplete(Response)
         <legend><b>Bill Generation</b> </legend>
 
         <div id="divDetails" style="width: 100%;height:500px" ></div>
+        <div id="tdBalanceConformationDiv" style="display:none"></div>
         <div onclick="OnBillGenerateClk1();" class="divPanel"
             style="float: left; padding-left: 5px; width: 45px; height: 30px; text-align: center;">
             Generate</div>
