@@ -134,7 +134,7 @@ public partial class Hostel_AdjustRoomAllotment : System.Web.UI.Page,IRequiresSe
         {
             foreach (DataRow dr in staffRows.Rows)
             {
-                result.Append("<option value='" + Encode(dr["EmployeeId"]) + "'>" + Encode(dr["EmployeeCode"]) + "&nbsp;&nbsp;" + Encode(dr["EmployeeName"]) + "</option>");
+                result.Append("<option value='E" + Encode(dr["EmployeeId"]) + "'>" + Encode(dr["EmployeeCode"]) + "&nbsp;&nbsp;" + Encode(dr["EmployeeName"]) + "</option>");
             }
         }
 

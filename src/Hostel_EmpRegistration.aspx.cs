@@ -201,7 +201,7 @@ public partial class Hostel_EmpRegistration : System.Web.UI.Page
             int AvailableSpace = RoomCapacity - RoomOccupants;
             int remainingSpace = RoomCapacity - (RoomOccupants + NewSubscriptions);
 
-            if (remainingSpace <= 0)
+            if (remainingSpace < 0)
             {
                 strHtml.Append("Msg: Not enough space. Availability : " + AvailableSpace + " nos . Do you want to continue?");
             }

@@ -6,14 +6,18 @@ namespace NsCAPDAL
     /// <summary>Departments and designations, owned by the college's administration.</summary>
     public class CAPAdminDAL
     {
+        /// <summary>Department 0 lists them all.</summary>
         public DataTable GetDepartments(int departmentId)
         {
-            throw new NotImplementedException("Students and staff in the hostels: registration, room moves, staff subscriptions, de-registration, lists, offline import");
+            return DataAccess.Table(@"SELECT departmentid, departmentname, departmentname AS departmentcode FROM departments
+                WHERE @p0 = 0 OR departmentid = @p0 ORDER BY departmentname", departmentId);
         }
 
+        /// <summary>Designation 0 lists them all.</summary>
         public DataTable GetDesignations(int designationId)
         {
-            throw new NotImplementedException("Students and staff in the hostels: registration, room moves, staff subscriptions, de-registration, lists, offline import");
+            return DataAccess.Table(@"SELECT designationid, designationname AS designation FROM designations
+                WHERE @p0 = 0 OR designationid = @p0 ORDER BY designationname", designationId);
         }
     }
 }
