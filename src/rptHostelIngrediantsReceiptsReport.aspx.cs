@@ -148,7 +148,8 @@ public partial class rpthostelingrediantsreceiptsreport : System.Web.UI.Page
         {
             strhtml.Append("<span class='style24'>No data found</span>");
         }
-        return strhtml.ToString();
+        // The page script shows what follows the "@".
+        return "@" + strhtml.ToString();
     }
 
 }

@@ -22,6 +22,7 @@ public partial class Hostel_rpthostelstock : System.Web.UI.Page
         // Hostel_rpthostelstock.FillCategoriesCheckedList and ShowHostelStockRegister. This runs
         // on every load, postbacks included.
         Utility.RegisterTypeForAjax(typeof(Hostel_rpthostelstock));
+        ((HtmlGenericControl)Master.FindControl("MasterBody")).Attributes.Add("onload", "_onBodyLoad()");
     }
     [AjaxMethod()]
     public string FillCategoriesCheckedList()
@@ -142,7 +143,7 @@ public partial class Hostel_rpthostelstock : System.Web.UI.Page
                 sb.Append("</td></tr>");
                 sb.Append("</table>");
                 sb.Append("</div>");
-                sb.Append("<br/>" + General.AppendUtilityButtons(true, "$('#divstock').html('');ResizeIFrame();"));
+                sb.Append("<br/>" + General.AppendUtilityButtons(true, "$j('#divstock').html('');ResizeIFrame();"));
             }
             else
             {

@@ -57,12 +57,10 @@ namespace ASP {
         }
         
         private void @__RenderContent1(System.Web.UI.HtmlTextWriter @__w, System.Web.UI.Control parameterContainer) {
-            @__w.Write("<script type=\"text/javascript\" >\r\nfunction getParams() {\r\n    return $(\"#");
-            @__w.Write(this.ddlsupplier.ClientID);
-            @__w.Write("\").val(), $(\"#txtfrom\").val(), $(\"#txtto\").val());\r\n            var response = rpthos" +
+            @__w.Write("<script type=\"text/javascript\" >\r\nfunction getParams() {\r\n            var response = rpthos" +
                     "telingrediantsreceiptsreport.gethostelingrediantreceiptdetails($(\"#");
             @__w.Write(this.ddlsupplier.ClientID);
-            @__w.Write("\").val(), gethostelingrediantreceiptdetails_cb);\r\n}\r\nfunction gethostelingrediantrecei" +
+            @__w.Write("\").val(), $(\"#txtfrom\").val(), $(\"#txtto\").val(), gethostelingrediantreceiptdetails_cb);\r\n}\r\nfunction gethostelingrediantrecei" +
                     "ptdetails_cb(response) {\r\n    $(\"#divreport\").html(\'\');\r\n    var res = response.val" +
                     "ue.split(\"@\");\r\n    if (res[1] != \"\") {\r\n        $(\"#divreport\").hide();\r\n        $(" +
                     "\"#divreport\").html(res[1]);\r\n        $(\"#divreport\").fadeIn(1500);\r\n    }\r\n    else" +
@@ -70,8 +68,12 @@ namespace ASP {
                     "le  cellspacing=\"0\" cellpadding=\"2\">\r\n    <tr>\r\n        <td align=\"right\">Supplier.Nam" +
                     "e:</td>\r\n        <td>\r\n            ");
             parameterContainer.Controls[0].RenderControl(@__w);
-            @__w.Write("</td></tr>\r\n\r\n <tr><td></td><td><input type=\"button\" value=\"Show\" id=\"btnshow\" cl" +
-                    "ass=\"buttonStyle\" /></td></tr>\r\n</table>\r\n\r\n<div id=\"divreport\" align=\"center\"></div" +
+            @__w.Write("</td></tr>\r\n    <tr><td align=\"right\">From:</td><td><input type=\"text\" id=\"txtfrom\" /></td></tr>" +
+                    "\r\n    <tr><td align=\"right\">To:</td><td><input type=\"text\" id=\"txtto\" /></td></tr>\r\n" +
+                    "\r\n <tr><td></td><td><input type=\"button\" value=\"Show\" id=\"btnshow\" cl" +
+                    "ass=\"buttonStyle\" onclick=\"getParams()\" /></td></tr>\r\n</table>\r\n" +
+                    "<script type=\"text/javascript\">setFromAndToDate(\"txtfrom\", \"txtto\");</script>\r\n" +
+                    "\r\n<div id=\"divreport\" align=\"center\"></div" +
                     ">\r\n");
         }
         

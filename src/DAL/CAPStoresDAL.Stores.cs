@@ -66,8 +66,9 @@ namespace NsCAPDAL
         /// <summary>Special menu items of a type, veg 'V' or non-veg 'N'; their cost is read as the item's rate.</summary>
         public DataTable GetHostelSpecialMenuItem(char itemType)
         {
-            return DataAccess.Table(@"SELECT itemid, itemname, itemtype, itemcost AS itemrate, itemunits, openingstock, reorderlevel
-                FROM hostelspecialitems WHERE itemtype = @p0 ORDER BY itemname", itemType.ToString());
+            return DataAccess.Table(@"SELECT s.itemid, s.itemname, s.itemtype, s.itemcost AS itemrate, s.itemunits, s.openingstock, s.reorderlevel,
+                    s.openingstock AS opbalance, " + QuantitiesSql("s", "s.itemtype") + @"
+                FROM hostelspecialitems s WHERE s.itemtype = @p0 ORDER BY s.itemname", itemType.ToString());
         }
 
         /// <summary>Item 0 is a new item; any other id updates that item. The opening stock is set when the item is added.</summary>
