@@ -61,11 +61,9 @@ namespace NsCAPDAL
             {
                 foreach (DataRow dr in outings.Rows)
                 {
-                    NpgsqlCommand cmd = DataAccess.Command(con, @"INSERT INTO hosteloutings (studentid, outingdate, permissiongiven, remarks, expectedreturn, outingtype)
+                    DataAccess.Command(tran, @"INSERT INTO hosteloutings (studentid, outingdate, permissiongiven, remarks, expectedreturn, outingtype)
                         VALUES (@p0, @p1, @p2, @p3, @p4, @p5)", dr["StudentId"], dr["OutingDate"], dr["PermissionGiven"].ToString(), dr["Remarks"],
-                        dr["ExpectedReturn"], dr["OutingType"].ToString());
-                    cmd.Transaction = tran;
-                    cmd.ExecuteNonQuery();
+                        dr["ExpectedReturn"], dr["OutingType"].ToString()).ExecuteNonQuery();
                 }
                 tran.Commit();
             }

@@ -154,15 +154,9 @@ namespace NsCAPDAL
             using (NpgsqlConnection con = DataAccess.Open())
             using (NpgsqlTransaction tran = con.BeginTransaction())
             {
-                NpgsqlCommand cmd = DataAccess.Command(con, id == 0 ? insertSql : updateSql, head);
-                cmd.Transaction = tran;
-                id = Convert.ToInt32(cmd.ExecuteScalar());
+                id = Convert.ToInt32(DataAccess.Command(tran, id == 0 ? insertSql : updateSql, head).ExecuteScalar());
                 foreach (DataRow dr in items.Rows)
-                {
-                    cmd = DataAccess.Command(con, lineSql, id, dr["ItemId"], dr[qtyColumn], dr["UnitRate"]);
-                    cmd.Transaction = tran;
-                    cmd.ExecuteNonQuery();
-                }
+                    DataAccess.Command(tran, lineSql, id, dr["ItemId"], dr[qtyColumn], dr["UnitRate"]).ExecuteNonQuery();
                 tran.Commit();
             }
         }

@@ -99,11 +99,7 @@ namespace NsCAPDAL
             using (NpgsqlTransaction tran = con.BeginTransaction())
             {
                 foreach (DataRow dr in rates.Tables[0].Rows)
-                {
-                    NpgsqlCommand cmd = DataAccess.Command(con, sql, dr["ItemRate"], dr["ItemId"]);
-                    cmd.Transaction = tran;
-                    cmd.ExecuteNonQuery();
-                }
+                    DataAccess.Command(tran, sql, dr["ItemRate"], dr["ItemId"]).ExecuteNonQuery();
                 tran.Commit();
             }
             return "Item rates updated successfully";

@@ -49,11 +49,11 @@ namespace NsCAPDAL
             using (NpgsqlTransaction tran = con.BeginTransaction())
             {
                 object studentId = student.Rows[0]["studentid"];
-                object regNo = StudentsCommand(con, tran, @"INSERT INTO hostelregistrations (studentid, hostelid, roomno, cautiondeposit, amountpaid, menutype, joindate, userid)
+                object regNo = DataAccess.Command(tran, @"INSERT INTO hostelregistrations (studentid, hostelid, roomno, cautiondeposit, amountpaid, menutype, joindate, userid)
                     VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6::date, @p7) RETURNING registrationid",
                     studentId, hostelId, roomNo, cautionDeposit, amountPaid, menuType.ToString(), joinDate, userId).ExecuteScalar();
                 if (cautionDeposit + amountPaid > 0)
-                    StudentsCommand(con, tran, "INSERT INTO hostelfeepayments (studentid, paymentdate, amount) VALUES (@p0, @p1::date, @p2)",
+                    DataAccess.Command(tran, "INSERT INTO hostelfeepayments (studentid, paymentdate, amount) VALUES (@p0, @p1::date, @p2)",
                         studentId, joinDate, cautionDeposit + amountPaid).ExecuteNonQuery();
                 tran.Commit();
                 return student.Rows[0]["studentname"] + " registered in room " + roomNo + ", Reg.No " + regNo;
@@ -218,13 +218,13 @@ namespace NsCAPDAL
             using (NpgsqlTransaction tran = con.BeginTransaction())
             {
                 foreach (DataRow dr in students.Rows)
-                    StudentsCommand(con, tran, @"INSERT INTO hostelregistrations (studentid, hostelid, roomno, cautiondeposit, menutype, joindate, userid)
+                    DataAccess.Command(tran, @"INSERT INTO hostelregistrations (studentid, hostelid, roomno, cautiondeposit, menutype, joindate, userid)
                         VALUES (@p0, @p1, @p2, @p3, @p4, COALESCE(@p5::date, current_date), @p6)",
                         dr["StudentId"], Convert.ToInt32(dr["HostelId"]), dr["RoomNo"], dr["PaidCautionDeposit"], dr["MenuType"].ToString(),
                         dr["DateOfJoin"], userId).ExecuteNonQuery();
                 foreach (DataRow dr in payments.Rows)
                     if (Convert.ToDouble(dr["PaidAmount"]) > 0)
-                        StudentsCommand(con, tran, @"UPDATE hostelregistrations SET amountpaid = amountpaid + @p2 WHERE isactive AND studentid = @p0;
+                        DataAccess.Command(tran, @"UPDATE hostelregistrations SET amountpaid = amountpaid + @p2 WHERE isactive AND studentid = @p0;
                             INSERT INTO hostelfeepayments (studentid, paymentdate, amount)
                             SELECT studentid, COALESCE(@p1::date, joindate), @p2 FROM hostelregistrations WHERE isactive AND studentid = @p0",
                             dr["StudentId"], dr["ReceiptDate"], Convert.ToInt32(dr["PaidAmount"])).ExecuteNonQuery();
@@ -244,13 +244,6 @@ namespace NsCAPDAL
             if (student.Rows[0]["roomno"] == DBNull.Value)
                 return rollNo + " is not in a hostel";
             return rollNo + " is already in hostel " + student.Rows[0]["hostelname"] + ", room " + student.Rows[0]["roomno"];
-        }
-
-        static NpgsqlCommand StudentsCommand(NpgsqlConnection con, NpgsqlTransaction tran, string sql, params object[] args)
-        {
-            NpgsqlCommand cmd = DataAccess.Command(con, sql, args);
-            cmd.Transaction = tran;
-            return cmd;
         }
     }
 }

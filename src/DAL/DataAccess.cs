@@ -30,6 +30,14 @@ namespace NsCAPDAL
             return cmd;
         }
 
+        /// <summary>A command that runs inside the transaction, on its connection.</summary>
+        public static NpgsqlCommand Command(NpgsqlTransaction tran, string sql, params object[] args)
+        {
+            NpgsqlCommand cmd = Command(tran.Connection, sql, args);
+            cmd.Transaction = tran;
+            return cmd;
+        }
+
         /// <summary>Every result set of the SQL, one table each.</summary>
         public static DataSet Tables(string sql, params object[] args)
         {
