@@ -21,7 +21,7 @@ function onShowOutingsComplete(response)
 // The date boxes take a date and a time, dd/mm/yyyy hh:mm: picking a date keeps the time typed, or puts the time now.
 function setDateTimePicker()
 {
-    $("#divOutings .datePicker").attr("placeholder", "dd/mm/yyyy hh:mm").datepicker({ dateFormat: "dd/mm/yy",
+    $("#divOutings .datePicker").attr("placeholder", "dd/mm/yyyy hh:mm").datepicker({ dateFormat: "dd/mm/yy", constrainInput: false,
         beforeShow: function (input) { $(input).data("time", input.value.substring(11)); },
         onSelect: function (d) {
             var now = new Date();
