@@ -175,7 +175,7 @@ public partial class Hostel_HostelReports : System.Web.UI.Page
 
                     // Non A/C rooms use the same quoting and per-room steps as the A/C block
                     // above. Both blocks must change together.
-                    DataRow[] nonac = dt.Select("HostelName='" + dr1["HostelName"].ToString().Replace("'", "''") + "' AND RoomType='Non A/C'");
+                    DataRow[] nonac = dt.Select("HostelName='" + dr1["HostelName"].ToString().Replace("'", "''") + "' AND RoomType<>'A/C'");
 
                     if (nonac.Length > 0 && roomType == "Both")
                     {

@@ -112,6 +112,7 @@ public class HostelTests
         int hostel = NewHostel("Krishna Report");
         new newroom().insertUpdtRoom("I", "K-1", 0, 0, 0, 0, 0, false, "", hostel, RoomType("A/C"), 2, "");
         new newroom().insertUpdtRoom("I", "K-2", 0, 0, 0, 0, 0, false, "", hostel, RoomType("Non A/C"), 4, "");
+        new newroom().insertUpdtRoom("I", "K-3", 0, 0, 0, 0, 0, false, "", hostel, RoomType("Dormitory"), 3, "");
         Occupy(hostel, "K-1", "10CS001", "10CS002", "10CS003");
         Occupy(hostel, "K-2", "10MB001");
 
@@ -119,18 +120,21 @@ public class HostelTests
         Assert.Contains("Krishna Report", page.getResults(true));
         string html = page.getNewResults(true);
         string row = html.Substring(html.IndexOf("Krishna Report"));
-        // A/C: 2 beds, 3 in them, vacancy -1; Non A/C: 4, 1, 3; total 6, 4, 2.
+        // A/C: 2 beds, 3 in them, vacancy -1; Non A/C (every other type): 7, 1, 6; total 9, 4, 5.
         Assert.StartsWith("Krishna Report</td><td class='cellBorder' align='center'>2</td><td class='cellBorder' align='center'>3</td><td class='cellBorder' align='center'>-1</td>"
-            + "<td class='cellBorder' align='center'>4</td><td class='cellBorder' align='center'>1</td><td class='cellBorder' align='center'>3</td>"
-            + "<td class='cellBorder' align='center'>6</td><td class='cellBorder' align='center'>4</td><td class='cellBorder' align='center'>2</td>", row);
+            + "<td class='cellBorder' align='center'>7</td><td class='cellBorder' align='center'>1</td><td class='cellBorder' align='center'>6</td>"
+            + "<td class='cellBorder' align='center'>9</td><td class='cellBorder' align='center'>4</td><td class='cellBorder' align='center'>5</td>", row);
 
-        // The room report: an over-filled room shows vacancy 0 and adds none to the total.
+        // The room report: an over-filled room shows vacancy 0 and adds none to the total;
+        // "Both" lists every room, a room of a third type under Non A/C as HostelReports counts it.
         Hostel_HostelReports rooms = new Hostel_HostelReports();
         Assert.Contains("<option value='A/C'>A/C</option>", rooms.getDropDownData());
         string acOnly = rooms.getResults(hostel, "Krishna Report", "A/C", false);
         Assert.Contains("K-1</td><td align='left' class='cellBorder'>2</td><td align='left' class='cellBorder'>3</td><td align='left' class='cellBorder'>0</td>", acOnly);
         Assert.DoesNotContain("K-2", acOnly);
         string both = rooms.getResults(hostel, "Krishna Report", "Both", false);
-        Assert.Contains("Total</td><td align='left' class='cellBorder'>6</td><td align='left' class='cellBorder'>4</td><td align='left' class='cellBorder'>3</td>", both);
+        Assert.Contains("K-3", both);
+        Assert.Contains("Total</td><td align='left' class='cellBorder'>9</td><td align='left' class='cellBorder'>4</td><td align='left' class='cellBorder'>6</td>", both);
+        Assert.Contains("K-3</td><td align='left' class='cellBorder'>3</td>", rooms.getResults(hostel, "Krishna Report", "Dormitory", false));
     }
 }
