@@ -74,12 +74,17 @@ public class FeesTests
         int hostelId = NewHostel("Fees Def");
         Stay("FD001", hostelId, "R1", 4000, 0, "2004-01-01");
         Stay("FD002", hostelId, "R2", 0, 0, "2004-01-01");
+        // Fees paid ahead while owing caution: the balance is what was committed less what was paid.
+        Stay("FD003", hostelId, "R1", 2500, 2000, "2004-01-01");
+        Stay("FD004", hostelId, "R1", 2500, 3000, "2004-01-01");
         Hostel_feedefaulterslist page = new Hostel_feedefaulterslist();
         Assert.Contains("'R2'", page.FillRooms(hostelId));
         string all = page.ShowDefaultersList("0", hostelId, new[] { hostelId }, new[] { "Fees Def" });
         Assert.Contains("FD001", all);
         Assert.Contains("FD002", all);
-        Assert.Contains("Totals Of Fees Def", all);
+        Assert.Contains("5000.00</td><td align='right' class='cellBorder'>4500.00</td><td align='right' class='cellBorder'>500.00</td>", all);
+        Assert.DoesNotContain("FD004", all);
+        Assert.Contains("Totals Of Fees Def</b></td><td align='right' class='cellBorder'><b>15,000.00</b></td><td align='right' class='cellBorder'><b>8,500.00</b></td><td align='right' class='cellBorder'><b>6,500.00</b>", all);
         Assert.DoesNotContain("FD002", page.ShowDefaultersList("R1", hostelId, new[] { hostelId }, new[] { "Fees Def" }));
         Assert.Contains("FD002", page.ShowDefaultersListByCourse(2, 3, 2, new[] { 3 }, new[] { 2 }, new[] { "Finance" }, new[] { "II Sem" }));
     }

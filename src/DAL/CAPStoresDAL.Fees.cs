@@ -32,16 +32,16 @@ namespace NsCAPDAL
                 FROM stays)
             ";
 
-        /// <summary>The active stays' defaulters (owing anything) with the students' details.</summary>
+        /// <summary>The active stays' defaulters (committed more than paid) with the students' details.</summary>
         const string DefaultersSql = DuesSql + @"SELECT d.hostelid, h.hostelname, s.rollno, s.studentname, d.roomno, s.branchid, s.semesterid,
                     se.semestername, b.branchname AS branch, COALESCE(to_char(d.lastmonth, 'Mon-YYYY'), '-') AS yearname,
                     s.phoneno AS mobilenumber, s.fathermobilenumber, s.mothermobilenumber,
                     (d.cautioncommitted + d.previousbills + d.currentbill)::int AS actamount, (d.cautionpaid + d.feespaid)::int AS amountpaid,
-                    d.cautionpayable + d.dueamount + d.currentdue AS balanceamount,
+                    (d.cautioncommitted + d.previousbills + d.currentbill - d.cautionpaid - d.feespaid)::int AS balanceamount,
                     to_char(COALESCE(d.lastbilldate, d.joindate), 'DD/MM/YYYY') AS duedate, NULL AS permission
                 FROM dues d JOIN students s ON s.studentid = d.studentid JOIN hostels h ON h.hostelid = d.hostelid
                 JOIN branches b ON b.branchid = s.branchid JOIN semesters se ON se.semesterid = s.semesterid
-                WHERE d.cautionpayable + d.dueamount + d.currentdue > 0 ";
+                WHERE d.cautioncommitted + d.previousbills + d.currentbill - d.cautionpaid - d.feespaid > 0 ";
 
         /// <summary>Defaulters of a hostel (0: all) and room ("0": all rooms).</summary>
         public DataTable GetHostelDefaultersList(string roomNo, int hostelId)
