@@ -1,18 +1,22 @@
 #!/usr/bin/env bash
 # Starts the site: PostgreSQL (database "hostel" made from db/ when it is missing),
-# fastcgi-mono-server4 on 127.0.0.1:$FCGIPORT and nginx on http://127.0.0.1:$HTTPPORT/.
+# fastcgi-mono-server4 and nginx on http://127.0.0.1:8080/. The ports are fixed: src/Web.config's
+# connection string names 55432, and one site runs at a time.
+PGPORT=55432
 source "$(dirname "$0")/setup.sh"
-HTTPPORT=${HTTPPORT:-8080}
-FCGIPORT=${FCGIPORT:-9090}
+HTTPPORT=8080
 pg_start
 if ! psql_do -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = 'hostel'" | grep -q 1; then
     psql_do -d postgres -c "CREATE DATABASE hostel"
     psql_do -d hostel -f "$ROOT/db/schema.sql" -f "$ROOT/db/sample.sql"
 fi
 build src/HostelSite.csproj
-pkill -f "fastcgi-mono-server4.*127.0.0.1:$FCGIPORT" 2>/dev/null || true
-MONO_IOMAP=all nohup fastcgi-mono-server4 --applications=/:"$ROOT/src" --socket=tcp:127.0.0.1:$FCGIPORT \
-    >/var/tmp/hostel-fastcgi.log 2>&1 &
+# A unix socket: a TCP port stays taken for a minute after the server ends, so a restart would fail.
+sock=/var/tmp/hostel-fastcgi.sock
+pkill -f "fastcgi-mono-server4.*$sock" 2>/dev/null || true
+rm -f $sock
+(umask 0; MONO_IOMAP=all nohup fastcgi-mono-server4 --applications=/:"$ROOT/src" --socket=unix:$sock \
+    >/var/tmp/hostel-fastcgi.log 2>&1 &)
 conf=/var/tmp/hostel-nginx.conf
 cat > $conf <<NGINX
 daemon on;
@@ -32,7 +36,7 @@ http {
             include /etc/nginx/fastcgi_params;
             fastcgi_param PATH_INFO "";
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
-            fastcgi_pass 127.0.0.1:$FCGIPORT;
+            fastcgi_pass unix:$sock;
         }
     }
 }
