@@ -10,7 +10,8 @@ namespace NsCAPDAL
         /// dues: each stay in a hostel now, as at the month @p0 (a date; 'infinity': every bill). The
         /// caution deposit owed is the charges' deposit less what the stay paid as deposit; fees
         /// paid (at registration and on the fee payment page) clear the bills oldest first:
-        /// dueamount is what is left of the bills before the month, currentdue of the month's bill.
+        /// dueamount is what is left of the bills before the month, currentdue of the month's bill;
+        /// balance is all that was committed less all that was paid.
         /// </summary>
         const string DuesSql = @"WITH stays AS (
                 SELECT r.registrationid, r.studentid, r.hostelid, r.roomno, r.joindate,
@@ -28,7 +29,8 @@ namespace NsCAPDAL
                 WHERE r.isactive),
             dues AS (SELECT *, GREATEST(cautioncommitted - cautionpaid, 0)::int AS cautionpayable,
                     GREATEST(previousbills - feespaid, 0)::int AS dueamount,
-                    GREATEST(currentbill - GREATEST(feespaid - previousbills, 0), 0)::int AS currentdue
+                    GREATEST(currentbill - GREATEST(feespaid - previousbills, 0), 0)::int AS currentdue,
+                    cautioncommitted + previousbills + currentbill - cautionpaid - feespaid AS balance
                 FROM stays)
             ";
 
@@ -37,11 +39,11 @@ namespace NsCAPDAL
                     se.semestername, b.branchname AS branch, COALESCE(to_char(d.lastmonth, 'Mon-YYYY'), '-') AS yearname,
                     s.phoneno AS mobilenumber, s.fathermobilenumber, s.mothermobilenumber,
                     (d.cautioncommitted + d.previousbills + d.currentbill)::int AS actamount, (d.cautionpaid + d.feespaid)::int AS amountpaid,
-                    (d.cautioncommitted + d.previousbills + d.currentbill - d.cautionpaid - d.feespaid)::int AS balanceamount,
+                    d.balance::int AS balanceamount,
                     to_char(COALESCE(d.lastbilldate, d.joindate), 'DD/MM/YYYY') AS duedate, NULL AS permission
                 FROM dues d JOIN students s ON s.studentid = d.studentid JOIN hostels h ON h.hostelid = d.hostelid
                 JOIN branches b ON b.branchid = s.branchid JOIN semesters se ON se.semesterid = s.semesterid
-                WHERE d.cautioncommitted + d.previousbills + d.currentbill - d.cautionpaid - d.feespaid > 0 ";
+                WHERE d.balance > 0 ";
 
         /// <summary>Defaulters of a hostel (0: all) and room ("0": all rooms).</summary>
         public DataTable GetHostelDefaultersList(string roomNo, int hostelId)
