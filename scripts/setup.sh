@@ -18,12 +18,19 @@ fi
 
 build() { (cd "$ROOT" && flock /tmp/hostel-build.lock dotnet build "$1" -nologo -v q); }
 
+pg_running() { "$PGBIN/pg_isready" -q -h 127.0.0.1 -p "$PGPORT"; }
+
 pg_start() {
     if [ ! -s "$PGDATA/PG_VERSION" ]; then
         mkdir -p "$PGDATA" && chown postgres:postgres "$PGDATA"
         runuser -u postgres -- "$PGBIN/initdb" -D "$PGDATA" -A trust -U postgres >/dev/null
     fi
-    if ! runuser -u postgres -- "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1; then
+    if ! pg_running; then
+        # A copy of this machine can carry a lock file whose pid now names another process.
+        pid=$(head -n 1 "$PGDATA/postmaster.pid" 2>/dev/null || true)
+        if [ -n "$pid" ] && [ "$(ps -o comm= -p "$pid" || true)" != postgres ]; then
+            rm -f "$PGDATA/postmaster.pid"
+        fi
         runuser -u postgres -- "$PGBIN/pg_ctl" -D "$PGDATA" -w -l "$PGDATA/server.log" \
             -o "-c listen_addresses=127.0.0.1 -p $PGPORT -k /tmp" start >/dev/null
     fi

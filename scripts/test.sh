@@ -3,7 +3,7 @@
 # Each run makes a database of its own from db/schema.sql and db/sample.sql.
 source "$(dirname "$0")/setup.sh"
 started=""
-runuser -u postgres -- "$PGBIN/pg_ctl" -D "$PGDATA" status >/dev/null 2>&1 || started=yes
+pg_running || started=yes
 pg_start
 trap '[ -n "$started" ] && pg_stop' EXIT
 build tests/Tests.csproj
