@@ -73,10 +73,13 @@ public partial class Hostel_itemsissue : System.Web.UI.Page,IRequiresSessionStat
         return szBuff.ToString();
 
     }
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string issueHosItems( int issueid,string issueDate, string itemType, int[] arritemid, string[] arrqty, string[] arrurate)
     {
-        
+        if (Session["LevelId"] == null)
+        {
+            return "SE";
+        }
         DataTable dtissueitems = new DataTable();
         dtissueitems.Columns.Add("IssueId", typeof(int));
         dtissueitems.Columns.Add("ItemId", typeof(short));
@@ -166,9 +169,13 @@ public partial class Hostel_itemsissue : System.Web.UI.Page,IRequiresSessionStat
         }
         return szBuff.ToString();
     }
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string DeleteIssue(int issueid, int itemid)
     {
+        if (Session["LevelId"] == null)
+        {
+            return "SE";
+        }
         stordal = new NsCAPDAL.CAPStoresDAL();
         return stordal.DeleteHostelIssue(issueid,itemid);
     }

@@ -62,8 +62,8 @@ public partial class Hostel_monthlyitemrates : System.Web.UI.Page
             for (int i = 0; i < count; i++)
             {
                 DataRow dr = dtItems.Rows[i];
-                sb.Append("<tr><td style='display:none'>" + dr["ItemId"].ToString() + "</td><td>" + dr["ItemName"].ToString() + "</td>");
-                sb.Append("<td>" + dr["ItemUnits"].ToString() + "</td><td align='right'>" + Convert.ToDouble(dr["ItemRate"].ToString()).ToString("#.00") + "</td>");
+                sb.Append("<tr><td style='display:none'>" + dr["ItemId"].ToString() + "</td><td>" + HttpUtility.HtmlEncode(dr["ItemName"].ToString()) + "</td>");
+                sb.Append("<td>" + HttpUtility.HtmlEncode(dr["ItemUnits"].ToString()) + "</td><td align='right'>" + Convert.ToDouble(dr["ItemRate"].ToString()).ToString("#.00") + "</td>");
                 sb.Append("<td align='right'><input type='text' id='txtRate"+i.ToString()+"' style='text-align:right' value='" + Convert.ToDouble(dr["ItemRate"].ToString()).ToString("#.00") + "' " + (AllowEdit ? "" : "disabled='disabled'") + "/></td></tr>");
             }
             sb.Append("<tr><td align='center' colspan='5'><input type='button' value='Update' class='buttonStyle' onclick='UpdateItemRates()' style='display:" + (AllowEdit ? "block" : "none") + "'/></td></tr></table>");

@@ -79,9 +79,13 @@ public partial class Hostel_itemreceipts : System.Web.UI.Page
         return strTable.ToString();
     }
 
-    [Ajax.AjaxMethod()]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string ReceiptHosItems(string receiptDate, int suppId, string billNo, string itemType, int[] arritemid, string[] arrqty, string[] arrprice,int receiptid)
     {
+        if (Session["LevelId"] == null)
+        {
+            return "SE";
+        }
         objStores = new CAPStoresDAL();
         DataTable _dtTable = new DataTable();
 
@@ -171,9 +175,13 @@ public partial class Hostel_itemreceipts : System.Web.UI.Page
         }
         return strTable.ToString();
     }
-    [Ajax.AjaxMethod()]
+    [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string DeleteReceipt(int receiptid, int itemid)
     {
+        if (Session["LevelId"] == null)
+        {
+            return "SE";
+        }
         objStores = new CAPStoresDAL();
         return objStores.DeleteHostelReceipt(receiptid, itemid);
     }

@@ -42,12 +42,15 @@ public partial class rpthostelingrediantsreceiptsreport : System.Web.UI.Page
         double dQtyTotal  = 0;
         double dQtyGrandTotal  = 0;
         StringBuilder strhtml = new StringBuilder();
-        // Dates are converted only when both are given. With one or both empty, the raw strings go
-        // to the data layer, and DateTime.Parse below would fail if rows came back.
+        // Both dates are needed: the report walks every day from the one to the other.
         if (Fromdate != string.Empty && Todate!=string.Empty)
         {
             Fromdate = General.DateConversion(Fromdate);
             Todate = General.DateConversion(Todate);
+        }
+        else
+        {
+            return "@<span class='style24'>Enter the from and to dates</span>";
         }
         DataSet dsreceipts = stoDAL.GetIngrediantReceipts(Supplierid,Fromdate, Todate);
         if (dsreceipts.Tables.Count > 0)

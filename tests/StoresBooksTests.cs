@@ -46,6 +46,7 @@ public class StoresBooksTests
     [Fact]
     public void ReceiptIsFoundShownAndDeleted()
     {
+        Web.Context("LevelId", 1);
         Hostel_itemreceipts page = new Hostel_itemreceipts();
         int categoryId = NewCategory(), rice = NewItem(categoryId, "Rice", 0), dal = NewItem(categoryId, "Dal", 0);
         string billNo = Unique("B");
@@ -57,6 +58,10 @@ public class StoresBooksTests
         string details = page.ShowReceiptDetails(receiptId);
         Assert.Contains("<td align='left'>Rice</td><td align='left'>Kg</td><td align='right'>41.00</td>", details);
         Assert.Contains("value='4.50'", details);
+        Web.Context();
+        Assert.Equal("SE", new Hostel_itemreceipts().DeleteReceipt(receiptId, dal));
+        Assert.Equal("SE", new Hostel_itemreceipts().ReceiptHosItems("03/01/2031", NewSupplier(), Unique("B"), "G", new[] { rice }, new[] { "1" }, new[] { "41" }, 0));
+        Assert.Contains("Dal", page.ShowReceiptDetails(receiptId));
         Assert.Equal("Item deleted successfully", page.DeleteReceipt(receiptId, dal));
         Assert.DoesNotContain("Dal", page.ShowReceiptDetails(receiptId));
         Assert.Equal("Receipt deleted successfully", page.DeleteReceipt(receiptId, 0));
@@ -66,6 +71,7 @@ public class StoresBooksTests
     [Fact]
     public void IssuedItemsAreFoundShownAndDeleted()
     {
+        Web.Context("LevelId", 1);
         Hostel_itemsissue page = new Hostel_itemsissue();
         int categoryId = NewCategory(), oil = NewItem(categoryId, "Oil", 20);
         Assert.Equal("Items issued successfully", page.issueHosItems(0, "07/02/2031", "G", new[] { oil }, new[] { "3.5" }, new[] { "40" }));
@@ -73,6 +79,10 @@ public class StoresBooksTests
         Assert.Contains("onViewIssueDetailsClick(this," + issueId + ")", page.SearchIssues("07/02/2031", "07/02/2031"));
         Assert.Contains("<td align='left'>Oil</td><td align='left'>Kg</td><td align='right'>40.00</td><td align='right'></td><td align='center'>3.50</td>",
             page.ShowIssueDetails(issueId));
+        Web.Context();
+        Assert.Equal("SE", new Hostel_itemsissue().DeleteIssue(issueId, oil));
+        Assert.Equal("SE", new Hostel_itemsissue().issueHosItems(0, "07/02/2031", "G", new[] { oil }, new[] { "1" }, new[] { "40" }));
+        Assert.Contains("<td align='center'>3.50</td>", page.ShowIssueDetails(issueId));
         Assert.Equal("Item deleted successfully", page.DeleteIssue(issueId, oil));
         Assert.Equal("", page.ShowIssueDetails(issueId));
         Assert.Equal("Issue deleted successfully", page.DeleteIssue(issueId, 0));
@@ -82,6 +92,7 @@ public class StoresBooksTests
     [Fact]
     public void AvailableQuantityIsOpeningPlusReceivedLessIssued()
     {
+        Web.Context("LevelId", 1);
         int categoryId = NewCategory(), otherCategory = NewCategory();
         int sugar = NewItem(categoryId, "Sugar", 10), salt = NewItem(categoryId, "Salt", 2), tea = NewItem(otherCategory, "Tea", 1);
         Hostel_itemreceipts receipts = new Hostel_itemreceipts();
@@ -116,6 +127,7 @@ public class StoresBooksTests
     [Fact]
     public void ChosenBillsAreClearedAndGoneFromTheList()
     {
+        Web.Context("LevelId", 1);
         Hostel_billclearence page = new Hostel_billclearence();
         int categoryId = NewCategory(), item = NewItem(categoryId, "Milk", 0), supplierId = NewSupplier();
         string first = Unique("B"), second = Unique("B");
@@ -133,6 +145,7 @@ public class StoresBooksTests
     [Fact]
     public void ReceiptsReportTotalsEachDayAndTheRange()
     {
+        Web.Context("LevelId", 1);
         int categoryId = NewCategory(), rice = NewItem(categoryId, "Rice", 0), dal = NewItem(categoryId, "Dal", 0);
         int supplierId = NewSupplier();
         Hostel_itemreceipts page = new Hostel_itemreceipts();
@@ -150,11 +163,13 @@ public class StoresBooksTests
         Assert.Contains("<b>Grand Total</b></td><td class='cellBorder' align='right'>17.50</td><td ></td><td class='cellBorder' align='right'>835.00</td>", report);
         Assert.DoesNotContain("09/05/2031", report);
         Assert.Contains("No data found", rpthostelingrediantsreceiptsreport.gethostelingrediantreceiptdetails((short)supplierId, "06/05/2031", "08/05/2031"));
+        Assert.Equal("@<span class='style24'>Enter the from and to dates</span>", rpthostelingrediantsreceiptsreport.gethostelingrediantreceiptdetails((short)supplierId, "", "05/05/2031"));
     }
 
     [Fact]
     public void IssuedReportSubtotalsEachDateAndIngrediantsFillTheCategoryPicker()
     {
+        Web.Context("LevelId", 1);
         int categoryId = NewCategory(), ghee = NewItem(categoryId, "Ghee", 50), jaggery = NewItem(categoryId, "Jaggery", 50);
         Hostel_itemsissue issues = new Hostel_itemsissue();
         issues.issueHosItems(0, "05/06/2031", "G", new[] { ghee, jaggery }, new[] { "2", "9" }, new[] { "400", "60" });

@@ -58,6 +58,7 @@ public class StoresItemsTests
     [Fact]
     public void CategoryWithItemsAndItemWithReceiptsAreNotDeleted()
     {
+        Web.Context("LevelId", 1);
         Hostel_itemcategories page = new Hostel_itemcategories();
         Hostel_generalitems items = new Hostel_generalitems();
         int categoryId = NewCategory();
@@ -119,6 +120,8 @@ public class StoresItemsTests
         Assert.Contains("<td>Sugar</td><td>Kg</td><td align='right'>40.00</td>", page.FillItems("G", categoryId, true));
         Assert.Equal("Item rates updated successfully", page.UpdateItemRates(itemId + "|", "44.75|", "G"));
         Assert.Contains("<td>Sugar</td><td>Kg</td><td align='right'>44.75</td>", page.FillItems("G", categoryId, true));
+        new Hostel_generalitems().saveGenItem(0, "Tea <Loose>", categoryId, 30, "Kg & g", 0, 0);
+        Assert.Contains("<td>Tea &lt;Loose&gt;</td><td>Kg &amp; g</td>", page.FillItems("G", categoryId, true));
     }
 
     [Fact]

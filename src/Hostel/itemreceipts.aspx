@@ -31,7 +31,7 @@ function ReceiveItems()
     });
     if (ids.length == 0) { alert('Enter the received quantities'); return; }
     Hostel_itemreceipts.ReceiptHosItems($('#txtDate').val(), supplier, $('#txtBillNo').val(), itemType, ids, qtys, rates, 0, function (response) {
-        alert(response.value || response.error);
+        alert(response.value == "SE" ? "Session expired; sign in again." : response.value || response.error);
         LoadItems(itemType);
         SearchReceipts();
     });
@@ -54,9 +54,9 @@ function onClickRemoveItem(ctl, receiptid, itemid)
 {
     if (!confirm(itemid == 0 ? 'Delete the receipt?' : 'Delete the item from the receipt?')) return;
     Hostel_itemreceipts.DeleteReceipt(receiptid, itemid, function (response) {
-        alert(response.value || response.error);
+        alert(response.value == "SE" ? "Session expired; sign in again." : response.value || response.error);
         if (ctl == null) SearchReceipts();
-        else $(ctl).closest('tr').remove();
+        else if (response.value != "SE") $(ctl).closest('tr').remove();
     });
 }
 </script>

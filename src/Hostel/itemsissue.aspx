@@ -28,7 +28,7 @@ function IssueItems()
     });
     if (ids.length == 0) { alert('Enter the quantities to issue'); return; }
     Hostel_itemsissue.issueHosItems(0, $('#txtDate').val(), itemType, ids, qtys, rates, function (response) {
-        alert(response.value || response.error);
+        alert(response.value == "SE" ? "Session expired; sign in again." : response.value || response.error);
         LoadItems(itemType);
         SearchIssues();
     });
@@ -51,9 +51,9 @@ function onClickRemoveItem(ctl, issueid, itemid)
 {
     if (!confirm(itemid == 0 ? 'Delete the issue?' : 'Delete the item from the issue?')) return;
     Hostel_itemsissue.DeleteIssue(issueid, itemid, function (response) {
-        alert(response.value || response.error);
+        alert(response.value == "SE" ? "Session expired; sign in again." : response.value || response.error);
         if (ctl == null) SearchIssues();
-        else $(ctl).closest('tr').remove();
+        else if (response.value != "SE") $(ctl).closest('tr').remove();
     });
 }
 </script>
