@@ -112,7 +112,7 @@ public partial class Hostel_DeregisteredStudents : System.Web.UI.Page
 
             sb.Append("</div>");
 
-            if (i > 1)
+            if (i > 1 || dtStudents.Rows.Count > 0)
             {
                 sb.Append("<br/>" + General.AppendUtilityButtons(true, ""));
             }

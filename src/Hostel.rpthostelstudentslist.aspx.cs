@@ -91,7 +91,7 @@ public partial class Hostel_studentslist : System.Web.UI.Page, IRequiresSessionS
         {
             string Details = "HOSTEL OCCUPANCY LIST " + ((roomNo == "0") ? "" : "( Room No: " + HttpUtility.HtmlEncode(roomNo) + " )");
             string roomStatusStlye = ((roomNo == "0") ? "block" : "none");
-            sbHostlers.Append("<div id='tblReport' style=width=1000px;overflow-x:auto'>");
+            sbHostlers.Append("<div id='tblReport' style='width:1000px;overflow-x:auto'>");
 
             sbHostlers.Append("<table border='0' cellspacing='0' cellpadding='2' width='95%' class='reportTable'>");
             sbHostlers.Append("<tr><td>" + General.ReportHead(Details) + "</td></tr>");

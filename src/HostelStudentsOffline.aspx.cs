@@ -79,13 +79,13 @@ public partial class Hostel_hostelstudentsoffline : System.Web.UI.Page
                         dtSaveComm.Columns.Add("YearId", typeof(byte));
                         dtSaveComm.Columns.Add("Batch", typeof(Int16));
                         dtSaveComm.Columns.Add("SId", typeof(string));
-                        dtSaveComm.Columns.Add("UserId", typeof(Int16));
+                        dtSaveComm.Columns.Add("UserId", typeof(int));
 
                         DataTable dtHostelDetails = ds.Tables[0];
                         DataTable dtHostelRooms = ds.Tables[1];
                         DataTable dtStudentDetails = ds.Tables[2];
                         Boolean _canproceed = true;
-                        int _userid = Convert.ToInt16(Session["UserId"]);
+                        int _userid = Convert.ToInt32(Session["UserId"]);
                         string _sessionid = Session.SessionID + "_" + _userid;
                         foreach (DataRow dr in dtexcel.Rows)
                         {
@@ -154,8 +154,8 @@ public partial class Hostel_hostelstudentsoffline : System.Web.UI.Page
                                                             _drNew["StudentId"] = _studentid;
                                                             _drNew["RollNo"] = dr["RollNo"].ToString().Trim();
                                                             _drNew["CommitAmount"] = dr["CommitedAmount"];
-                                                            _drNew["ReceiptNo"] = _iReceiptNo[_i];
-                                                            string _receiptdate = _iReceiptDate[_i];
+                                                            _drNew["ReceiptNo"] = _i < _iReceiptNo.Length ? _iReceiptNo[_i] : string.Empty;
+                                                            string _receiptdate = _i < _iReceiptDate.Length ? _iReceiptDate[_i] : string.Empty;
                                                             if (_receiptdate != string.Empty)
                                                             {
                                                                 DateTime _tstDate = new DateTime();

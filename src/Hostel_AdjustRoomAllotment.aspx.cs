@@ -96,7 +96,7 @@ public partial class Hostel_AdjustRoomAllotment : System.Web.UI.Page,IRequiresSe
 
         DataTable staffRows = null;
              
-        if (RoomNo != "--Select Room--")
+        if (RoomNo != "-1")
         {
             int StudSeats = 0, MaleSeats = 0;            
 

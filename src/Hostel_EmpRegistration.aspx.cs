@@ -165,6 +165,7 @@ public partial class Hostel_EmpRegistration : System.Web.UI.Page
             strEmployees.Append("</tr>");
             foreach (DataRow drEmp in dtEmployees.Rows)
             {
+                strEmployees.Append("<tr>");
                 strEmployees.Append("<td><input type='checkbox' value=" + drEmp["EmployeeId"].ToString() + " /></td>");
                 strEmployees.Append("<td>" + drEmp["EmployeeCode"].ToString() + "</td>");
                 strEmployees.Append("<td>" + drEmp["EmployeeName"].ToString() + "</td>");
@@ -218,7 +219,7 @@ public partial class Hostel_EmpRegistration : System.Web.UI.Page
         CAPEmpDAL empdal = new CAPEmpDAL();
 
         DataTable dtEmp = new DataTable();
-        dtEmp.Columns.Add("EmployeeId", typeof(Int16));
+        dtEmp.Columns.Add("EmployeeId", typeof(int));
         dtEmp.Columns.Add("CautionDeposit", typeof(double));
         dtEmp.Columns.Add("CautionDepositPaid", typeof(double));
         dtEmp.Columns.Add("RoomNo", typeof(string));

@@ -59,9 +59,9 @@ public partial class deregistration : System.Web.UI.Page
             {
                 double commitAmount = Convert.ToDouble(drDetails["ActualAmount"]);
                 sb.Append("<table width='75%' class='popupTable' cellspacing='0' cellpadding='2'>");
-                sb.Append("<tr><td style='width:40%' align='right'>Name</td><td style='width:1%'>:</td><td align='left'>" + drDetails["StudentName"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + drDetails["Branch"].ToString() + "</td></tr>");
-                sb.Append("<tr><td align='right'>Father Name</td><td>:</td><td align='left'>" + drDetails["FatherName"].ToString() + "</td></tr>");
+                sb.Append("<tr><td style='width:40%' align='right'>Name</td><td style='width:1%'>:</td><td align='left'>" + HttpUtility.HtmlEncode(drDetails["StudentName"].ToString()) + "</td></tr>");
+                sb.Append("<tr><td align='right'>Branch</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drDetails["Branch"].ToString()) + "</td></tr>");
+                sb.Append("<tr><td align='right'>Father Name</td><td>:</td><td align='left'>" + HttpUtility.HtmlEncode(drDetails["FatherName"].ToString()) + "</td></tr>");
                 sb.Append("<tr><td align='right'>Date</td><td>:</td><td align='left'><input type='text' value='" + General.ConvertUTCTimeToIndianTime().ToString("dd/MM/yyyy") + "' id='txtdate' class='datePicker'/></td></tr>");
                 sb.Append("</table><br/>");
                 sb.Append("<table width='75%' class='popupTable' cellspacing='0' cellpadding='2'>");
@@ -120,10 +120,10 @@ public partial class deregistration : System.Web.UI.Page
                 {
                     sb.Append("<tr>");
                     sb.Append("<td>" + sno + "</td>");
-                    sb.Append("<td><input type='checkbox' onclick=\"OnClickRowCheckBox('tblstudents',1)\" value='" + dr["rollno"].ToString() + "'/></td>");
-                    sb.Append("<td align='left'>" + dr["rollno"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["studentname"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["hostelname"].ToString() + ", " + dr["roomno"].ToString() + "</td>");
+                    sb.Append("<td><input type='checkbox' onclick=\"OnClickRowCheckBox('tblstudents',1)\" value='" + HttpUtility.HtmlEncode(dr["rollno"].ToString()) + "'/></td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["rollno"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["studentname"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["hostelname"].ToString() + ", " + dr["roomno"].ToString()) + "</td>");
                     sb.Append("<td align='left'><input type='text' class='datePicker'/></td>");
                     sb.Append("<td align='left'><textarea rows='3'></textarea></td>");
                     sb.Append("</tr>");

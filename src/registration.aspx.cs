@@ -57,7 +57,7 @@ public partial class registration : System.Web.UI.Page
     public string registerStd(string rollno, int cautionDep, int amountPayed, string vegOrNonVeg, string roomNo, bool isCheckOrSave, string joinDate, int hostelId)
     {
         joinDate = General.DateConversion(joinDate);
-        int usrid = Convert.ToInt16(Session["UserId"]);
+        int usrid = Convert.ToInt32(Session["UserId"]);
         // char.Parse accepts exactly one character and throws for an empty or longer string.
         string regno = stordal.InsertHostelRegistration(rollno, cautionDep, amountPayed, char.Parse(vegOrNonVeg), roomNo, isCheckOrSave, joinDate, usrid, hostelId);
 

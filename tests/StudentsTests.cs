@@ -132,17 +132,17 @@ public class StudentsTests
     public void StudentIsDeRegisteredOneByOneAndInBulk()
     {
         int hostel = NewHostel(3, 1);
-        string one = NewStudent("Deregister One"), two = NewStudent();
+        string one = NewStudent("Deregister <One>"), two = NewStudent("D'Souza & Son");
         Register(one, "A", hostel);
         Register(two, "A", hostel);
         deregistration page = new deregistration();
         string details = page.ShowStudentDetails(one, true);
-        Assert.Contains("Deregister One", details);
+        Assert.Contains("<td align='left'>Deregister &lt;One&gt;</td>", details);
         Assert.Contains("8000.00", details);
         Assert.Equal(one + " de-registered from the hostel", page.HostelDeRegistration(one, 3000, "Course over", "10/07/2024"));
         Assert.Contains("Not a hostel student", page.ShowStudentDetails(one, true));
         Assert.Contains("Roll No NO" + one + " doesn't exist", page.ShowStudentDetails("NO" + one, true));
-        Assert.Contains(two, page.ShowHostelStudents(1, 1, 1));
+        Assert.Contains("<td align='left'>" + two + "</td><td align='left'>D&#39;Souza &amp; Son</td>", page.ShowHostelStudents(1, 1, 1));
         Assert.Equal("1 student(s) de-registered\n" + one + " is not in a hostel",
             page.BulkDeRegistration(new[] { two, one }, new[] { "11/07/2024", "11/07/2024" }, new[] { "Left", "" }));
         Assert.DoesNotContain(two, page.ShowHostelStudents(1, 1, 1));
