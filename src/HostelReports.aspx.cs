@@ -66,6 +66,7 @@ public partial class Hostel_HostelesListReport : System.Web.UI.Page
                 sb.Append("<tr  class='reportData2'><td colspan='3'>Sorry! No Data Found.</td></tr>");
             }
             sb.Append("</table>");
+            sb.Append("</div><br/>");
             sb.Append(General.AppendUtilityButtons(AllowPrint, ""));
         }
         catch (Exception ex)
@@ -117,10 +118,10 @@ public partial class Hostel_HostelesListReport : System.Web.UI.Page
                 {
                     // A null value in any of these four columns makes Convert throw. The catch
                     // below then returns the message instead of the table.
-                    int ac=Convert.ToInt16(dr["AcCapacity"]);
-                    int acoc=Convert.ToInt16(dr["AcStudents"]);
-                    int non = Convert.ToInt16(dr["NonAcCapacity"]);
-                    int nonac = Convert.ToInt16(dr["NonAcStudents"]);
+                    int ac=Convert.ToInt32(dr["AcCapacity"]);
+                    int acoc=Convert.ToInt32(dr["AcStudents"]);
+                    int non = Convert.ToInt32(dr["NonAcCapacity"]);
+                    int nonac = Convert.ToInt32(dr["NonAcStudents"]);
                     sb.Append("<tr>");
                         sb.Append("<td align='center' class='cellBorder'>" + slno.ToString() + "</td>");
                         sb.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(dr["HostelName"].ToString()) + "</td>");

@@ -116,9 +116,8 @@ public partial class Hostel_HostelReports : System.Web.UI.Page
                     sb.Append("<tr>");
                     sb.Append("<td align='left' colspan='5' class='reportHeading2WithBackground'>" + HttpUtility.HtmlEncode(dr1["HostelName"].ToString()) + "</td>");
                     sb.Append("</tr>");
-                    // Single quotes are doubled so that a name containing an apostrophe still
-                    // forms a valid DataTable.Select string literal.
-                    DataRow[] dr = dt.Select("HostelName='" + dr1["HostelName"].ToString().Replace("'", "''") + "' AND RoomType='A/C'");
+                    // The rooms are picked by the hostel's id, as the occupancy below is.
+                    DataRow[] dr = dt.Select("HostelId=" + dr1["HostelId"].ToString() + " AND RoomType='A/C'");
 
                     if (dr.Length > 0 && roomType == "Both")
                     {
@@ -148,12 +147,12 @@ public partial class Hostel_HostelReports : System.Web.UI.Page
                         // total.
                         if (dr2["RoomCapacity"].ToString() != string.Empty)
                         {
-                            totalCapacity = Convert.ToInt16(dr2["RoomCapacity"].ToString());
+                            totalCapacity = Convert.ToInt32(dr2["RoomCapacity"].ToString());
                             total = total + totalCapacity;
                         }
                         if (stdCount != null && stdCount.Length > 0)
                         {
-                            occupied = Convert.ToInt16(stdCount[0]["Occupied"].ToString());
+                            occupied = Convert.ToInt32(stdCount[0]["Occupied"].ToString());
                             totalOccupied = totalOccupied + occupied;
                         }
                         // When occupancy exceeds capacity, vacancy shows 0 and is not added to the
@@ -173,9 +172,9 @@ public partial class Hostel_HostelReports : System.Web.UI.Page
                         slno = slno + 1;
                     }
 
-                    // Non A/C rooms use the same quoting and per-room steps as the A/C block
+                    // Non A/C rooms use the same selection and per-room steps as the A/C block
                     // above. Both blocks must change together.
-                    DataRow[] nonac = dt.Select("HostelName='" + dr1["HostelName"].ToString().Replace("'", "''") + "' AND RoomType<>'A/C'");
+                    DataRow[] nonac = dt.Select("HostelId=" + dr1["HostelId"].ToString() + " AND RoomType<>'A/C'");
 
                     if (nonac.Length > 0 && roomType == "Both")
                     {
@@ -199,12 +198,12 @@ public partial class Hostel_HostelReports : System.Web.UI.Page
 
                         if (dr2["RoomCapacity"].ToString() != string.Empty)
                         {
-                            totalCapacity = Convert.ToInt16(dr2["RoomCapacity"].ToString());
+                            totalCapacity = Convert.ToInt32(dr2["RoomCapacity"].ToString());
                             total = total + totalCapacity;
                         }
                         if (stdCount != null && stdCount.Length > 0)
                         {
-                            occupied = Convert.ToInt16(stdCount[0]["Occupied"].ToString());
+                            occupied = Convert.ToInt32(stdCount[0]["Occupied"].ToString());
                             totalOccupied = totalOccupied + occupied;
                         }
                         if (totalCapacity >= occupied)
