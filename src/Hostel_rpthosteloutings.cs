@@ -77,12 +77,12 @@ public partial class Hostel_rpthosteloutings : System.Web.UI.Page
                     }
                     sb.Append("<tr align='left' " + delayed + ">");
                     sb.Append("<td class='cellBorder'>" + sno + "</td>");
-                    sb.Append("<td class='cellBorder'>" + dr["RollNo"].ToString() + "</td>");
-                    sb.Append("<td class='cellBorder'>" + dr["StudentName"].ToString() + "</td>");
-                    sb.Append("<td class='cellBorder'>" + dr["HostelName"].ToString() + "</td>");
-                    sb.Append("<td class='cellBorder'>" + dr["RoomNo"].ToString() + "</td>");
+                    sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td>");
+                    sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
+                    sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["HostelName"].ToString()) + "</td>");
+                    sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["RoomNo"].ToString()) + "</td>");
                     sb.Append("<td class='cellBorder' align='center'>" + Convert.ToDateTime(dr["OutingDate"]).ToString("dd.MM.yyyy hh:mm tt") + "</td>");
-                    sb.Append("<td class='cellBorder'>" + dr["PermittedBy"].ToString() + "</td>");
+                    sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["PermittedBy"].ToString()) + "</td>");
                     sb.Append("<td class='cellBorder' align='center'>" + Convert.ToDateTime(dr["ExpectedReturn"]).ToString("dd.MM.yyyy hh:mm tt") + "</td>");
                     if (reportType != "C")
                     {
@@ -95,7 +95,7 @@ public partial class Hostel_rpthosteloutings : System.Web.UI.Page
                             sb.Append("<td class='cellBorder' align='center'>&nbsp;</td>");
                         }
                     }
-                    sb.Append("<td class='cellBorder'>&nbsp;" + dr["Remarks"].ToString() + "</td>");
+                    sb.Append("<td class='cellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["Remarks"].ToString()) + "</td>");
                     sb.Append("</tr>");
                     sno++;
                 }

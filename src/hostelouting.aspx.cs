@@ -92,7 +92,7 @@ public partial class Hostel_hostelouting : System.Web.UI.Page
                         serialno = Convert.ToInt32(dr["SerialNo"]);
                     }
                     if ((transType == "N" && serialno==0) ||
-                         (transType=="R" && serialno>0))
+                         (transType=="R" && serialno>0 && dr["ReturnDate"].ToString() == string.Empty))
                     {
                         if (transType == "N")
                         {

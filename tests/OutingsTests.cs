@@ -106,7 +106,7 @@ public class OutingsTests
     public void OutingsReportFiltersByTypeGenderAndDates()
     {
         int[] cls = Class("Outing3");
-        int hostel = Hostel("Outing Hostel 3");
+        int hostel = Hostel("Outing Hostel 3 & Annexe");
         int boy = Student(cls, "T6O301", "M"), girl = Student(cls, "T6O302", "F");
         Stay(boy, hostel);
         Stay(girl, hostel);
@@ -116,7 +116,7 @@ public class OutingsTests
         Hostel_rpthosteloutings page = new Hostel_rpthosteloutings();
 
         string all = page.ShowOutingsReport(cls[0], cls[1], 0, "A", "", "", "A");
-        Assert.Contains("Outing Hostel 3", Row(all, "T6O301"));
+        Assert.Contains("<td class='cellBorder'>Outing Hostel 3 &amp; Annexe</td>", Row(all, "T6O301"));
         Assert.Contains("03.07.2024 05:00 PM", Row(all, "T6O301"));
         Assert.NotNull(Row(all, "T6O302"));
         string notReturned = page.ShowOutingsReport(cls[0], cls[1], 0, "C", "", "", "A");
