@@ -115,7 +115,7 @@ ALTER TABLE hostelempsubscriptions ADD COLUMN unsubscribedate date, ADD COLUMN r
 -- A fee payment is for a stay and a month (billmonth, its first day) and may hold part of the
 -- caution deposit (cautionamount, within amount); registration's own payment has no billmonth.
 ALTER TABLE hostelfeepayments ADD COLUMN IF NOT EXISTS registrationid int REFERENCES hostelregistrations,
-    ADD COLUMN billmonth date, ADD COLUMN cautionamount int NOT NULL DEFAULT 0;
+    ADD COLUMN billmonth date, ADD COLUMN cautionamount numeric(10,2) NOT NULL DEFAULT 0;
 -- A stay's bill for a month: the monthly hostel charge and the month's other charges.
 CREATE TABLE hostelbills (
     billid serial PRIMARY KEY,

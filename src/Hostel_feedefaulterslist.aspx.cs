@@ -92,13 +92,13 @@ public partial class Hostel_feedefaulterslist : System.Web.UI.Page
                         _val = Convert.ToDouble(dr["ActAmount"]);
                         nettotAmount += _val;
                         totAmount += _val;
-                        strTable.Append("<td align='right' class='cellBorder'>" + _val.ToString("#.00") + "</td>");
+                        strTable.Append("<td align='right' class='cellBorder'>" + _val.ToString("0.00") + "</td>");
                         _val = Convert.ToDouble(dr["AmountPaid"]);
                         nettotPaid += _val;
                         totPaidAmt += _val;
-                        strTable.Append("<td align='right' class='cellBorder'>" + _val.ToString("#.00") + "</td>");
+                        strTable.Append("<td align='right' class='cellBorder'>" + _val.ToString("0.00") + "</td>");
                         _val = Convert.ToDouble(dr["BalanceAmount"]);
-                        strTable.Append("<td align='right' class='cellBorder'>" + _val.ToString("#.00") + "</td>");
+                        strTable.Append("<td align='right' class='cellBorder'>" + _val.ToString("0.00") + "</td>");
 
                         strTable.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["DueDate"].ToString()) + "</td>");
                         if (dr["Permission"] != DBNull.Value)

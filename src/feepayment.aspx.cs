@@ -75,7 +75,7 @@ public partial class Hostel_feepayment : System.Web.UI.Page
                 bool IsTableStarted = false;
                 if (drDetails["DueAmount"].ToString() != "0")
                 {
-                    strReturn.Append("<table width='75%' cellspacing='1' cellpadding='1' border='1' style='border-collapse:collapse;border-color:whitesmoke;'><tr align='left'><td style='width:38%' align='right'>Previous Month(s) Due Amount</td><td style='width:1%'></td><td><span id='spnCautionDeposit'>" + Convert.ToDouble(drDetails["DueAmount"].ToString()).ToString("#.00") + "</span></td></tr>");
+                    strReturn.Append("<table width='75%' cellspacing='1' cellpadding='1' border='1' style='border-collapse:collapse;border-color:whitesmoke;'><tr align='left'><td style='width:38%' align='right'>Previous Month(s) Due Amount</td><td style='width:1%'></td><td><span id='spnDueAmount'>" + Convert.ToDouble(drDetails["DueAmount"].ToString()).ToString("#.00") + "</span></td></tr>");
                     dTotalAmount = double.Parse(drDetails["DueAmount"].ToString());
                     IsTableStarted = true;
                 }
@@ -118,6 +118,6 @@ public partial class Hostel_feepayment : System.Web.UI.Page
     public string InsertFeePayment(string RollNo, string MonthName, double TotalAmount, double AmtBeingPaid, double CautionDeposit)
     {
         objStores = new NsCAPDAL.CAPStoresDAL();
-        return objStores.InsertHostelFeePayment(RollNo, MonthName, Convert.ToInt32(TotalAmount), Convert.ToInt32(AmtBeingPaid), Convert.ToInt32(CautionDeposit));
+        return objStores.InsertHostelFeePayment(RollNo, MonthName, TotalAmount, AmtBeingPaid, CautionDeposit);
     }
 }

@@ -81,7 +81,7 @@ namespace NsCAPDAL
         }
 
         /// <summary>A payment for the month of the student's stay: amountPaid of fees and cautionDeposit of the deposit.</summary>
-        public string InsertHostelFeePayment(string rollNo, string monthName, int totalAmount, int amountPaid, int cautionDeposit)
+        public string InsertHostelFeePayment(string rollNo, string monthName, double totalAmount, double amountPaid, double cautionDeposit)
         {
             object receiptNo = DataAccess.Scalar(@"INSERT INTO hostelfeepayments (studentid, registrationid, paymentdate, amount, billmonth, cautionamount)
                 SELECT r.studentid, r.registrationid, current_date, @p1 + @p2, @p3::date, @p2
