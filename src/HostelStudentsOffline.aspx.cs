@@ -1,8 +1,11 @@
 using System;
 using System.Linq;
 using System.Web;
+using System.Web.Security;
 using System.Web.UI;
+using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
 using System.Data.OleDb;
 using System.IO;
 using System.Data;

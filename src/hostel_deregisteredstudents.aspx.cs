@@ -1,4 +1,0 @@
-public partial class Hostel_DeregisteredStudents : System.Web.UI.Page
-{
-
-}
