@@ -19,7 +19,7 @@ INSERT INTO employees (empcode, employeename, gender, departmentid, designationi
     ('E002', 'S. Lakshmi', 'F', 1, 2),
     ('E003', 'P. Naresh', 'M', 2, 2),
     ('E004', 'M. Kavitha', 'F', 3, 3);
--- Outings and attendance (issue 6): class attendance, six periods a day for the first week of July 2024.
+-- Outings and attendance: class attendance, six periods a day for the first week of July 2024.
 INSERT INTO classattendance (studentid, attendancedate, periodno, ispresent)
     SELECT s.studentid, d::date, p, (s.studentid + p + extract(day FROM d)::int) % 5 <> 0
     FROM students s, generate_series('2024-07-01'::date, '2024-07-05'::date, '1 day') d, generate_series(1, 6) p;

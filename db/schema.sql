@@ -102,7 +102,7 @@ CREATE TABLE hostelfeepayments (
     amount numeric(10,2) NOT NULL
 );
 
--- == Students and staff (issue 3) ==
+-- == Students and staff ==
 -- Contacts of students and staff that the hostel lists show (kept by the college's records).
 ALTER TABLE students ADD COLUMN IF NOT EXISTS fathermobilenumber varchar(20), ADD COLUMN IF NOT EXISTS mothermobilenumber varchar(20),
     ADD COLUMN IF NOT EXISTS fatherlandlinenumber varchar(20), ADD COLUMN IF NOT EXISTS bloodgroup varchar(5);
@@ -111,7 +111,7 @@ ALTER TABLE employees ADD COLUMN IF NOT EXISTS mobilenumber varchar(20), ADD COL
 ALTER TABLE hostelregistrations ADD COLUMN deregdate date, ADD COLUMN returnamount numeric(10,2), ADD COLUMN remarks varchar(200);
 ALTER TABLE hostelempsubscriptions ADD COLUMN unsubscribedate date, ADD COLUMN remarks varchar(200);
 
--- == Fees and bills (issue 4) ==
+-- == Fees and bills ==
 -- A fee payment is for a stay and a month (billmonth, its first day) and may hold part of the
 -- caution deposit (cautionamount, within amount); registration's own payment has no billmonth.
 ALTER TABLE hostelfeepayments ADD COLUMN IF NOT EXISTS registrationid int REFERENCES hostelregistrations,
@@ -130,7 +130,7 @@ CREATE TABLE hostelbills (
     UNIQUE (registrationid, billmonth)
 );
 
--- == Stores (issue 5) ==
+-- == Stores ==
 CREATE TABLE hostelitemcategories (
     categoryid serial PRIMARY KEY,
     categoryname varchar(50) NOT NULL UNIQUE
@@ -188,7 +188,7 @@ CREATE TABLE hostelissueitems (
     PRIMARY KEY (issueid, itemid)
 );
 
--- == Outings and attendance (issue 6) ==
+-- == Outings and attendance ==
 -- A hosteller's outing: permission 'P' Principal, 'H' HOD, 'A' AO; type 'L' local, 'H' home;
 -- returndate stays empty while the student is out.
 CREATE TABLE hosteloutings (
