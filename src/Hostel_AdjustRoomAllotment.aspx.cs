@@ -152,8 +152,6 @@ public partial class Hostel_AdjustRoomAllotment : System.Web.UI.Page,IRequiresSe
     {
         objStores = new NsCAPDAL.CAPStoresDAL();
 
-        string result = objStores.UpdateRoomAllotment(_studentIds, RoomNo,hostelId);
-
-        return result;
+        return objStores.UpdateRoomAllotment(_studentIds, RoomNo,hostelId);
     }
 }

@@ -46,8 +46,7 @@ public partial class Hostel_feedefaulterslist : System.Web.UI.Page
         {
             strTable.Append("<div id='tblReport' style='background-color:White;width:1000px;overflow-x:scroll'>");
 
-            string title = "HOSTEL FEE DEFAULTERS LIST";
-            strTable.Append(General.ReportHead(title));
+            strTable.Append(General.ReportHead("HOSTEL FEE DEFAULTERS LIST"));
 
             strTable.Append("<table  cellspacing='0' cellpadding='2'  width='95%'>");
             strTable.Append("<tr class='reportHeading2WithBackground' align='left'>");

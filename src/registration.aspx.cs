@@ -59,9 +59,7 @@ public partial class registration : System.Web.UI.Page
         joinDate = General.DateConversion(joinDate);
         int usrid = Convert.ToInt32(Session["UserId"]);
         // char.Parse accepts exactly one character and throws for an empty or longer string.
-        string regno = stordal.InsertHostelRegistration(rollno, cautionDep, amountPayed, char.Parse(vegOrNonVeg), roomNo, isCheckOrSave, joinDate, usrid, hostelId);
-
-        return regno;
+        return stordal.InsertHostelRegistration(rollno, cautionDep, amountPayed, char.Parse(vegOrNonVeg), roomNo, isCheckOrSave, joinDate, usrid, hostelId);
     }
     [AjaxMethod()]
     public string FillHostelRooms(int hostelId)

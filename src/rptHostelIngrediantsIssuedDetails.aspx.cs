@@ -59,7 +59,6 @@ public partial class rpthostelingrediantsissueddetails : System.Web.UI.Page
                 strhtml.Append("<table cellpadding='2' width='80%' cellspacing='0' class='reportTable' align='center'>");             
                 if (dtissues.Rows.Count > 0)
                 {
-                    DataRow dr = dtissues.Rows[0];
                     strhtml.Append("<tr  class='reportHeading2WithBackground'>");
                     strhtml.Append("<td class='cellBorder'>SlNo</td>");
                     strhtml.Append("<td class='cellBorder' align='left'>Item Name</td>");

@@ -66,7 +66,6 @@ public partial class rpthostelingrediantsreceiptsreport : System.Web.UI.Page
                 strhtml.Append("<table cellpadding='2' width='95%' cellspacing='0' class='reportTable' align='center'>");              
                 strhtml.Append("<tr><td align='center'>" + General.ReportHead("HOSTEL RECEIPTS REPORT FOR DATE RANGE " + Fromdate + " to " + Todate) + "</td></tr>"); 
 
-                DataRow dr = dtreceipts.Rows[0];
                 strhtml.Append("<tr><td valign='top' align='center'>");
                 strhtml.Append("<table width='100%' cellpadding='2' cellspacing='0'>");
                 strhtml.Append("<tr  class='reportHeading2WithBackground'>");
