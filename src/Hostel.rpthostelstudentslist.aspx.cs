@@ -75,8 +75,8 @@ public partial class Hostel_studentslist : System.Web.UI.Page, IRequiresSessionS
         StringBuilder sbHostlers = new StringBuilder();
 
         objStores = new CAPStoresDAL();
-        int hstudents, hemployees;
-        DataSet objDS = objStores.GetHostelStudents(roomNo, out hstudents, out hemployees, hostelId);
+        int capacity, occupied;
+        DataSet objDS = objStores.GetHostelStudents(roomNo, out capacity, out occupied, hostelId);
 
         DataTable dtHostel = null;
         DataTable dtEmployees = null;
@@ -191,12 +191,12 @@ public partial class Hostel_studentslist : System.Web.UI.Page, IRequiresSessionS
             sbHostlers.Append("<tr><td>");
             sbHostlers.Append("<table width='100%' cellpadding='2' cellspacing='0'>");
             sbHostlers.Append("<tr class='reportHeading1'>");
-            sbHostlers.Append("<td align='left'>Total Capacity</td><td align='left'>" + hstudents + "</td>");
-            sbHostlers.Append("<td align='right'>Occupied</td><td align='left'>" + hemployees + "</td>");
+            sbHostlers.Append("<td align='left'>Total Capacity</td><td align='left'>" + capacity + "</td>");
+            sbHostlers.Append("<td align='right'>Occupied</td><td align='left'>" + occupied + "</td>");
 
-            if (hstudents - hemployees > 0)
+            if (capacity - occupied > 0)
             {
-                sbHostlers.Append("<td align='right'>Available</td><td align='left'>" + Convert.ToString(hstudents - hemployees) + "</td>");
+                sbHostlers.Append("<td align='right'>Available</td><td align='left'>" + Convert.ToString(capacity - occupied) + "</td>");
             }
             sbHostlers.Append("</tr>");
             sbHostlers.Append("</table>");

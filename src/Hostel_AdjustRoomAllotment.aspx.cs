@@ -98,9 +98,9 @@ public partial class Hostel_AdjustRoomAllotment : System.Web.UI.Page,IRequiresSe
              
         if (RoomNo != "-1")
         {
-            int StudSeats = 0, MaleSeats = 0;            
+            int capacity = 0, occupied = 0;            
 
-            DataSet result1 = objStores.GetHostelStudents(RoomNo, out StudSeats, out MaleSeats,hostelId);            
+            DataSet result1 = objStores.GetHostelStudents(RoomNo, out capacity, out occupied,hostelId);            
 
             if (result1 != null)
             {

@@ -47,11 +47,11 @@ public partial class Hostel_applicationform : System.Web.UI.Page
             strApplication.Append("<td colspan='3'>");
             strApplication.Append("<table width='60%' cellspacing='0' cellpadding='2'>");
             strApplication.Append("<tr class='reportHeading1' align='left'><td style='width:15%'>Receipt.No</td><td style='width:15%'>Date</td><td align='right' style='width:15%'>Amount</td></tr>");
-            double dTotal;
+            double dAmount;
             foreach(DataRow dr in dtPaidFee.Rows)
             {
-                dTotal =Convert.ToDouble(dr["Amount"]);
-                strApplication.Append("<tr class='reportData1' align='left'><td>" + dr["ReceiptNo"].ToString() + "</td><td>" + dr["DOP"].ToString() + "</td><td align='right'>" +dTotal.ToString("#.00")  + "</td></tr>");
+                dAmount =Convert.ToDouble(dr["Amount"]);
+                strApplication.Append("<tr class='reportData1' align='left'><td>" + dr["ReceiptNo"].ToString() + "</td><td>" + dr["DOP"].ToString() + "</td><td align='right'>" +dAmount.ToString("#.00")  + "</td></tr>");
             }
            
             strApplication.Append("</table>");

@@ -83,7 +83,7 @@ public partial class Hostel_hostelouting : System.Web.UI.Page
                 }
                 s.Append("</tr>");
 
-                int slno = 1;int serialno;DateTime dt2;
+                int slno = 1;int serialno;DateTime expectedReturn;
                 foreach (DataRow dr in dt.Rows)
                 {
                     serialno = 0;
@@ -118,10 +118,10 @@ public partial class Hostel_hostelouting : System.Web.UI.Page
                         }
                         else if (transType == "R" && dr["ReturnDate"].ToString() == string.Empty)
                         {
-                            dt2 = Convert.ToDateTime(dr["ExpectedReturn"]);
+                            expectedReturn = Convert.ToDateTime(dr["ExpectedReturn"]);
 
                             s.Append("<tr name='"+serialno+"'>");
-                            if (General.ConvertUTCTimeToIndianTime() > dt2)
+                            if (General.ConvertUTCTimeToIndianTime() > expectedReturn)
                             {
                                 s.Append("<td name='red'>" + slno + "</td>");
                             }
@@ -134,7 +134,7 @@ public partial class Hostel_hostelouting : System.Web.UI.Page
                             s.Append("<td>" + Convert.ToDateTime(dr["OutingDate"]).ToString("dd.MM.yyyy hh:mm tt") + "</td>");
                             s.Append("<td>" + HttpUtility.HtmlEncode(dr["PermittedBy"].ToString()) + "</td>");
                             s.Append("<td>" + HttpUtility.HtmlEncode(dr["Remarks"].ToString()) + "</td>");
-                            s.Append("<td>" + dt2.ToString("dd.MM.yyyy hh:mm tt") + "</td>");
+                            s.Append("<td>" + expectedReturn.ToString("dd.MM.yyyy hh:mm tt") + "</td>");
                             s.Append("<td><input type='text' class='datePicker' id='txtreturn_"+serialno+"_date'/></td>");
                             s.Append("<td><span class='spanLink' onclick=\"onOutingReturnClick(" + serialno + ",'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(dr["RollNo"].ToString() + ", " + dr["StudentName"].ToString())) + "')\">Return</span></td>");
                             s.Append("<td><span class='spanLink' onclick='onOutingDeleteClick(" + serialno + ")'>Delete</span></td>");

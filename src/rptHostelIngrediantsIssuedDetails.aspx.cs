@@ -39,7 +39,7 @@ public partial class rpthostelingrediantsissueddetails : System.Web.UI.Page
         int iSlno = 0;
         // Holds the index of the previously written row; -1 means no row has been written yet, so
         // no subtotal is emitted before the first row.
-        int iPrevIngrediantTypeId = -1;
+        int iPrevRowIndex = -1;
         double dTotal  = 0;
         double dGrandTotal  = 0;
         double dQtyTotal  = 0;
@@ -72,9 +72,9 @@ public partial class rpthostelingrediantsissueddetails : System.Web.UI.Page
                         iSlno = iSlno + 1;
                         DataRow row = dtissues.Rows[i];
                         DataRow row1 ;
-                        if (iPrevIngrediantTypeId != -1)
+                        if (iPrevRowIndex != -1)
                         {
-                            row1 = dtissues.Rows[iPrevIngrediantTypeId];
+                            row1 = dtissues.Rows[iPrevRowIndex];
                             // Dates are compared as strings, so two values for the same day in
                             // different text forms would split the group.
                             if (row["issuedate"].ToString() != row1["issuedate"].ToString())
@@ -116,7 +116,7 @@ public partial class rpthostelingrediantsissueddetails : System.Web.UI.Page
                         strhtml.Append("</tr>");
                         // Saved after the row is written so the next pass compares against this
                         // row.
-                        iPrevIngrediantTypeId = i;
+                        iPrevRowIndex = i;
                     }
                     // The last day's subtotal is written after the loop, because no date change
                     // follows it.

@@ -54,11 +54,11 @@ public partial class Hostel_rpthostelersattendance : System.Web.UI.Page
 
                 General objGeneral = new General();
                 string MergedCourse;
-                foreach (DataRow dt in dtHostelers.Rows)
+                foreach (DataRow dr in dtHostelers.Rows)
                 {
-                    MergedCourse = dt["coursename"].ToString() + (dt["branch"].ToString() != string.Empty ? ", " + dt["branch"].ToString() : string.Empty) + " " + dt["semestername"].ToString();
+                    MergedCourse = dr["coursename"].ToString() + (dr["branch"].ToString() != string.Empty ? ", " + dr["branch"].ToString() : string.Empty) + " " + dr["semestername"].ToString();
 
-                    strReturn.Append(objGeneral.ShowHostlersClassAtendance((Int16)Convert.ToInt16(dt["courseid"]), (Int16)Convert.ToInt16(dt["branchid"]), (Int16)Convert.ToInt16(dt["semesterid"]), (Int16)Convert.ToInt16(dt["sectionid"]), 0, fromdate, todate, false, false, MergedCourse, string.Empty, string.Empty, string.Empty, false,excludeother,false,hostelid));
+                    strReturn.Append(objGeneral.ShowHostlersClassAtendance(Convert.ToInt16(dr["courseid"]), Convert.ToInt16(dr["branchid"]), Convert.ToInt16(dr["semesterid"]), Convert.ToInt16(dr["sectionid"]), 0, fromdate, todate, false, false, MergedCourse, string.Empty, string.Empty, string.Empty, false,excludeother,false,hostelid));
                 }
                 strReturn.Append("</table>");
                 strReturn.Append("</div>");
